@@ -513,6 +513,7 @@ namespace WorldAtlas
 			DrawImageC1R3.Hide();
 			DrawImageC2R3.Hide();
 			DrawImageC3R3.Hide();
+			Focus();
 		}
 		private void ShowAll()
 		{
