@@ -271,7 +271,7 @@ namespace WorldAtlas
         {
             GamePins.RemoveAll();
             // Pins are removed before unpatching, while the patched code is still in place.
-            _harmony?.UnpatchSelf();
+            _harmony?.UnpatchAll(GUID);
         }
 
         private static bool TypingSomewhere()
