@@ -123,7 +123,8 @@ namespace WorldAtlasHost
         public void PrintScreen()
         {
             foreach (GUIRecord r in GUI.Drawn)
-                _out.WriteLine(string.Format(Inv, "{0,-8} {1,5:0} {2,5:0} {3,5:0} {4,5:0}  {5}", r.Kind, r.Rect.x, r.Rect.y, r.Rect.width, r.Rect.height, (r.Text ?? "").Replace("\n", " | ")));
+                _out.WriteLine(string.Format(Inv, "{0,-8} {1,5:0} {2,5:0} {3,5:0} {4,5:0}  {5}{6}", r.Kind, r.Rect.x, r.Rect.y, r.Rect.width, r.Rect.height,
+                    r.On ? "[on] " : "", (r.Text ?? "").Replace("\n", " | ")));
         }
 
         public void PrintPins()
