@@ -22,6 +22,7 @@ namespace WorldAtlas.Tests
             Dir = dir ?? Path.Combine(Path.GetTempPath(), "wa-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             File.WriteAllText(Path.Combine(Dir, "world.txt"), world);
+            GUIUtility.keyboardControl = 0;
             System.Console.SetOut(_out);
             Host = new Host(Path.Combine(Dir, "world.txt"), Path.Combine(Dir, "config"), language, _out);
         }

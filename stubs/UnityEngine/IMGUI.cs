@@ -152,7 +152,8 @@ namespace UnityEngine
         internal static int IdOf(string name) => _names.FirstOrDefault(kv => kv.Value == name).Key;
         internal static string NameOf(int id) => _names.TryGetValue(id, out var n) ? n : "";
 
-        internal static void BeginPass(Event e) { Event.current = e; focusClaimed = false; }
+        // Control names hold for one pass, as the controls drawn in it register them again.
+        internal static void BeginPass(Event e) { Event.current = e; focusClaimed = false; _names.Clear(); }
         internal static void BeginBehaviour(int serial)
         {
             _base = serial * 10000;
