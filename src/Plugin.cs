@@ -80,7 +80,7 @@ namespace WorldAtlas
             RevealMap = Config.Bind("General", "RevealMap", true, "Show the whole map without fog of war (visual only: your real exploration is not changed)");
             // Either switch changes whether the reveal should be shown, so both reapply it.
             RevealMap.SettingChanged += (_, __) => MapReveal.Apply();
-            Enabled.SettingChanged += (_, __) => MapReveal.Apply();
+            Enabled.SettingChanged += (_, __) => { MapReveal.Apply(); GamePins.ForceRefresh(); };
             ReplaceMap = Config.Bind("General", "AtlasWindowInsteadOfMap", false, "The game's map key opens the separate atlas window instead of the vanilla map");
             OpenKey = Config.Bind("General", "OpenKey", new KeyboardShortcut(KeyCode.F9), "Key that opens the atlas");
 

@@ -313,8 +313,8 @@ namespace WorldAtlas
             var minus = new Rect(row.xMax - 210f, row.y, 44f, row.height);
             var plus = new Rect(row.xMax - 44f, row.y, 44f, row.height);
             GUI.Label(new Rect(minus.xMax, row.y, plus.x - minus.xMax, row.height), text, HubUI.TileLabelStyle);
-            if (HubUI.Button(minus, "−")) value = Mathf.Clamp(Mathf.Round(value / step - 1f) * step, min, max);
-            if (HubUI.Button(plus, "+")) value = Mathf.Clamp(Mathf.Round(value / step + 1f) * step, min, max);
+            if (HubUI.Button(minus, "−")) value = Mathf.Clamp((Mathf.Ceil(value / step - 1e-4f) - 1f) * step, min, max);
+            if (HubUI.Button(plus, "+")) value = Mathf.Clamp((Mathf.Floor(value / step + 1e-4f) + 1f) * step, min, max);
             return value;
         }
 
