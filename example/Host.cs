@@ -19,7 +19,8 @@ namespace WorldAtlasHost
         private readonly TextWriter _out;
         private readonly List<string[]> _radar = new List<string[]>();
 
-        public Host(string worldFile, string configDir, string language, TextWriter output)
+        /// <summary>Without the plugin (plugin false) the game runs as it does where the mod is not installed.</summary>
+        public Host(string worldFile, string configDir, string language, TextWriter output, bool plugin = true)
         {
             _out = output;
             Paths.ConfigPath = Path.GetFullPath(configDir);
@@ -30,8 +31,7 @@ namespace WorldAtlasHost
 
             // BepInEx: the hub mod first (the plugin's hard dependency), then the plugin.
             new GameObject("ModHub").AddComponent<ModHub.HubWindow>();
-            var plugin = new GameObject("BepInEx_Manager").AddComponent<Plugin>();
-            Chainloader.PluginInfos[Plugin.GUID] = new PluginInfo { Instance = plugin };
+            if (plugin) Chainloader.PluginInfos[Plugin.GUID] = new PluginInfo { Instance = new GameObject("BepInEx_Manager").AddComponent<Plugin>() };
 
             // The game: the map, the network and the game itself, as a world is entered.
             new GameObject("_GameMain").AddComponent<ZNet>();
@@ -88,6 +88,14 @@ namespace WorldAtlasHost
             switch (w[0])
             {
                 case "frames": Frames(int.Parse(w[1], Inv)); break;
+                case "wait":
+                    // Frames in real time (one each 1/30 s) for that many milliseconds, while peers' calls arrive.
+                    for (DateTime end = DateTime.Now.AddMilliseconds(int.Parse(w[1], Inv)); DateTime.Now < end; System.Threading.Thread.Sleep(33)) Frames(1);
+                    break;
+                case "net":
+                    _out.WriteLine((ZNet.instance.IsServer() ? "server" : "client") + $", peers {ZNet.instance.m_peers.Count}, players: " +
+                        string.Join(", ", ZNet.instance.GetPlayerList().Select(p => string.Format(Inv, "{0} {1:0} {2:0}", p.m_name, p.m_position.x, p.m_position.z))));
+                    break;
                 case "key": StubEngine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frames(3); break;
                 case "type": StubEngine.TypeText(rest); Frames(2); break;
                 case "move": StubEngine.MouseMove(F(w[1]), F(w[2])); Frames(2); break;
@@ -153,21 +161,36 @@ namespace WorldAtlasHost
         public static int Main(string[] args)
         {
             string world = null, config = "config", language = null;
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            bool plugin = true;
+            for (int i = 0; i < args.Length; i++)
             {
-                if (args[i] == "--world") world = args[i + 1];
-                else if (args[i] == "--config") config = args[i + 1];
-                else if (args[i] == "--language") language = args[i + 1];
+                if (args[i] == "--no-plugin") plugin = false;
+                else if (i + 1 == args.Length) break;
+                else if (args[i] == "--world") world = args[++i];
+                else if (args[i] == "--config") config = args[++i];
+                else if (args[i] == "--language") language = args[++i];
+                else if (args[i] == "--listen") ZNet.ListenPort = int.Parse(args[++i], Inv);
+                else if (args[i] == "--connect") ZNet.ConnectPort = int.Parse(args[++i], Inv);
+                else if (args[i] == "--server-host") ZNet.ServerHost = args[++i];
             }
             if (world == null)
             {
-                System.Console.Error.WriteLine("usage: Host.exe --world FILE [--config DIR] [--language NAME] < commands");
+                System.Console.Error.WriteLine("usage: Host.exe --world FILE [--config DIR] [--language NAME] [--listen PORT | --connect PORT [--server-host HOST]] [--no-plugin] < commands");
                 return 2;
             }
-            var host = new Host(world, config, language, System.Console.Out);
-            string line;
-            while ((line = System.Console.In.ReadLine()) != null)
+            var host = new Host(world, config, language, System.Console.Out, plugin);
+            // Commands are read on their own thread; a server or client runs frames while none is waiting, so its
+            // peers are served.
+            bool net = ZNet.ListenPort >= 0 || ZNet.ConnectPort > 0;
+            var lines = new System.Collections.Concurrent.BlockingCollection<string>();
+            new System.Threading.Thread(() =>
             {
+                for (string l; (l = System.Console.In.ReadLine()) != null;) lines.Add(l);
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            while (!lines.IsCompleted)
+            {
+                if (!lines.TryTake(out string line, net ? 33 : -1)) { if (net) host.Frames(1); continue; }
                 System.Console.Out.WriteLine("> " + line);
                 if (!host.Run(line)) break;
             }

@@ -198,7 +198,7 @@ namespace WorldAtlas
             {
                 bool full;
                 var changes = UnpackCross(pkg, out full);
-                CrossStore.Apply(changes, full);
+                CrossStore.Apply(changes, full && Plugin.ShareCrossed.Value);
             }
             catch (System.Exception e) { Plugin.LogError("Cross sync: " + e.Message); }
         }

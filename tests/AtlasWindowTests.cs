@@ -94,7 +94,7 @@ public class AtlasWindowTests
     public void A5_Left_column_shows_the_world_jumps_to_the_nearest_and_its_buttons_work()
     {
         using var t = Opened();
-        t.Run("frames 40");
+        for (int i = 0; i < 400 && !MapRenderer.Ready; i++) t.Run("frames 5");
         Assert.True(t.Drawn("Seed: T") && t.Drawn("Locations: 6   ·   Found: 1") && t.Drawn("1/1"));
         t.Click("Burial chamber");
         Assert.True(t.Drawn("Nearest: 1120 m from you") && t.Drawn("X: 900   Z: 700"));

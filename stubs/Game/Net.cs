@@ -1,15 +1,23 @@
-// Stand-in for the game's network: ZNet (this process is its own server for now), its peers and player list,
-// ZRoutedRpc (named calls routed to a peer, the server or everybody) and ZPackage (the byte buffer they carry).
+// Stand-in for the game's network: ZNet (a single process that is its own server, or a server and its clients in
+// separate processes over loopback TCP), its peers and player list, ZRoutedRpc (named calls routed to a peer, the
+// server or everybody) and ZPackage (the byte buffer they carry). On the wire each frame is an int length and a
+// ZPackage of method name, sender id, target id and the call's bytes; received frames wait in a queue that ZNet's
+// Update empties on the main thread, during a frame.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using UnityEngine;
 
 public class ZNetPeer
 {
     public long m_uid;
     public bool m_server;
+    internal Stream m_stream;
 }
 
 public class ZNet : MonoBehaviour
@@ -21,15 +29,28 @@ public class ZNet : MonoBehaviour
         public bool m_publicPosition;
     }
 
+    // Frames of the network itself, not routed calls: a peer's first frame, its player, a peer gone.
+    private const string Hello = "ZNet.Hello", PlayerMsg = "ZNet.Player", Leave = "ZNet.Leave";
+
+    /// <summary>How the next ZNet starts (the host sets these): ListenPort >= 0 serves on that loopback port (0: a
+    /// free one), ConnectPort > 0 joins the server there; otherwise a single process that is its own server.</summary>
+    public static int ListenPort = -1, ConnectPort;
+    public static string ServerHost = "127.0.0.1";
+
     public static ZNet instance;
     private static readonly List<PlayerInfo> s_otherPlayers = new List<PlayerInfo>();
     private static long s_nextUid = 1;
 
-    /// <summary>True: a single process that is its own server (single player or the server).</summary>
+    /// <summary>True: single player or the server.</summary>
     public bool m_isServer = true;
-    /// <summary>Connected peers; empty while this process is alone.</summary>
+    /// <summary>Connected peers: a server's clients, or a client's server; empty while this process is alone.</summary>
     public List<ZNetPeer> m_peers = new List<ZNetPeer>();
     private long m_uid;
+    private TcpListener m_listener;
+    private string m_announced;
+    private readonly Dictionary<long, PlayerInfo> m_players = new Dictionary<long, PlayerInfo>();
+    private readonly ConcurrentQueue<(ZNetPeer peer, (string method, long sender, long target, byte[] data) f)> m_received =
+        new ConcurrentQueue<(ZNetPeer, (string, long, long, byte[]))>();
 
     /// <summary>Another player on the server who shares their position (the host adds them).</summary>
     public static void AddOtherPlayer(string name, Vector3 position)
@@ -39,12 +60,162 @@ public class ZNet : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        m_uid = s_nextUid++;
+        // Unique between the processes on this machine.
+        m_uid = System.Diagnostics.Process.GetCurrentProcess().Id * 1000L + s_nextUid++;
+        m_isServer = ConnectPort <= 0;
         new ZRoutedRpc(m_isServer);
+        if (ConnectPort > 0) Connect();
+        else if (ListenPort >= 0) Listen();
+    }
+
+    private void Listen()
+    {
+        var listener = m_listener = new TcpListener(IPAddress.Loopback, ListenPort);
+        listener.Start();
+        System.Console.Out.WriteLine("ZNet: server listening on port " + ((IPEndPoint)listener.LocalEndpoint).Port);
+        Background(() =>
+        {
+            while (true)
+            {
+                var peer = new ZNetPeer { m_stream = listener.AcceptTcpClient().GetStream() };
+                Background(() =>
+                {
+                    var hello = ReadFrame(peer.m_stream);
+                    peer.m_uid = hello.sender;
+                    Send(peer, Hello, m_uid, peer.m_uid, new byte[0]);
+                    m_received.Enqueue((peer, hello));
+                    Receive(peer);
+                });
+            }
+        });
+    }
+
+    // A client connects (retrying for 5 s while the server starts), says hello and learns the server's id.
+    private void Connect()
+    {
+        // The server listens on IPv4's loopback address.
+        IPAddress ip = Array.Find(Dns.GetHostAddresses(ServerHost), a => IPAddress.IsLoopback(a) && a.AddressFamily == AddressFamily.InterNetwork)
+            ?? throw new ArgumentException("ZNet: the server host must be a loopback address: " + ServerHost);
+        DateTime end = DateTime.Now.AddSeconds(5);
+        var server = new ZNetPeer { m_server = true };
+        while (server.m_stream == null)
+        {
+            try
+            {
+                var c = new TcpClient { NoDelay = true };
+                c.Connect(ip, ConnectPort);
+                server.m_stream = c.GetStream();
+            }
+            catch (SocketException) when (DateTime.Now < end) { Thread.Sleep(200); }
+            catch (SocketException) { System.Console.Out.WriteLine($"ZNet: no server at {ServerHost}:{ConnectPort}"); return; }
+        }
+        m_announced = Convert.ToBase64String(LocalPlayer());
+        Send(server, Hello, m_uid, 0, LocalPlayer());
+        server.m_uid = ReadFrame(server.m_stream).sender;
+        m_peers.Add(server);
+        System.Console.Out.WriteLine($"ZNet: connected to {ServerHost}:{ConnectPort} as peer {m_uid}, the server is peer {server.m_uid}");
+        Background(() => Receive(server));
+    }
+
+    // Frames from one peer go to the queue until its connection ends.
+    private void Receive(ZNetPeer peer)
+    {
+        try { while (true) m_received.Enqueue((peer, ReadFrame(peer.m_stream))); }
+        finally { m_received.Enqueue((peer, (Leave, peer.m_uid, 0L, new byte[0]))); }
+    }
+
+    private static void Background(Action a) => new Thread(() => { try { a(); } catch (Exception) { } }) { IsBackground = true }.Start();
+
+    private void Update()
+    {
+        // The local player is announced when it moves.
+        byte[] me = LocalPlayer();
+        if (m_peers.Count > 0 && Convert.ToBase64String(me) != m_announced)
+        {
+            m_announced = Convert.ToBase64String(me);
+            foreach (ZNetPeer p in m_peers) Send(p, PlayerMsg, m_uid, 0, me);
+        }
+        while (m_received.TryDequeue(out var r))
+        {
+            var (peer, f) = r;
+            switch (f.method)
+            {
+                case Hello:
+                    // A client joined the server: it learns who is here, and the others learn of it.
+                    m_peers.Add(peer);
+                    System.Console.Out.WriteLine($"ZNet: peer {peer.m_uid} joined");
+                    Send(peer, PlayerMsg, m_uid, 0, me);
+                    foreach (var kv in m_players) Send(peer, PlayerMsg, kv.Key, 0, Pack(kv.Value));
+                    goto case PlayerMsg;
+                case PlayerMsg:
+                    var pkg = new ZPackage(f.data);
+                    m_players[f.sender] = new PlayerInfo { m_name = pkg.ReadString(), m_position = new Vector3(pkg.ReadSingle(), pkg.ReadSingle(), pkg.ReadSingle()), m_publicPosition = true };
+                    if (m_isServer) foreach (ZNetPeer p in m_peers) if (p != peer) Send(p, PlayerMsg, f.sender, 0, f.data);
+                    break;
+                case Leave:
+                    m_players.Remove(f.sender);
+                    if (f.sender == peer.m_uid && m_peers.Remove(peer)) System.Console.Out.WriteLine($"ZNet: peer {peer.m_uid} left");
+                    if (m_isServer) foreach (ZNetPeer p in m_peers) Send(p, Leave, f.sender, 0, f.data);
+                    break;
+                default:
+                    ZRoutedRpc.instance?.Route(f.sender, f.target, f.method, f.data, peer);
+                    break;
+            }
+        }
+    }
+
+    private static byte[] Pack(PlayerInfo p)
+    {
+        var pkg = new ZPackage();
+        pkg.Write(p.m_name);
+        pkg.Write(p.m_position.x);
+        pkg.Write(p.m_position.y);
+        pkg.Write(p.m_position.z);
+        return pkg.GetArray();
+    }
+
+    // The local player's name and position; a dedicated server has none and announces an empty name.
+    private static byte[] LocalPlayer()
+    {
+        Player me = Player.m_localPlayer;
+        return Pack(me != null ? new PlayerInfo { m_name = me.GetPlayerName(), m_position = me.transform.position } : new PlayerInfo { m_name = "" });
+    }
+
+    internal static void Send(ZNetPeer p, string method, long sender, long target, byte[] data)
+    {
+        lock (p)
+            try { WriteFrame(p.m_stream, method, sender, target, data); }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }   // its Leave is on the way
+    }
+
+    /// <summary>Writes one frame: an int length, then method name, sender, target and the call's bytes.</summary>
+    public static void WriteFrame(Stream s, string method, long sender, long target, byte[] data)
+    {
+        var pkg = new ZPackage();
+        pkg.Write(method);
+        pkg.Write(sender);
+        pkg.Write(target);
+        pkg.Write(data);
+        byte[] b = pkg.GetArray();
+        s.Write(BitConverter.GetBytes(b.Length), 0, 4);
+        s.Write(b, 0, b.Length);
+    }
+
+    /// <summary>Reads one frame; EndOfStreamException once the connection is closed.</summary>
+    public static (string method, long sender, long target, byte[] data) ReadFrame(Stream s)
+    {
+        var r = new BinaryReader(s);   // reads only what is asked, so no bytes of the next frame are taken
+        int n = r.ReadInt32();
+        byte[] b = r.ReadBytes(n);
+        if (b.Length < n) throw new EndOfStreamException();
+        var pkg = new ZPackage(b);
+        return (pkg.ReadString(), pkg.ReadLong(), pkg.ReadLong(), pkg.ReadByteArray());
     }
 
     private void OnDestroy()
     {
+        m_listener?.Stop();
+        foreach (ZNetPeer p in m_peers) p.m_stream.Close();
         if (instance != this) return;
         instance = null;
         ZRoutedRpc.instance = null;
@@ -56,13 +227,14 @@ public class ZNet : MonoBehaviour
     /// <summary>The peer that is the server; null on the server itself.</summary>
     public ZNetPeer GetServerPeer() => m_isServer ? null : m_peers.Find(p => p.m_server);
 
-    /// <summary>Everyone in the world: the local player first, then the others.</summary>
+    /// <summary>Everyone in the world: the local player first, then the others (the connected peers' players).</summary>
     public List<PlayerInfo> GetPlayerList()
     {
         var list = new List<PlayerInfo>();
         Player me = Player.m_localPlayer;
         if (me != null) list.Add(new PlayerInfo { m_name = me.GetPlayerName(), m_position = me.transform.position, m_publicPosition = true });
         list.AddRange(s_otherPlayers);
+        foreach (PlayerInfo p in m_players.Values) if (p.m_name != "") list.Add(p);
         return list;
     }
 }
@@ -101,16 +273,26 @@ public class ZRoutedRpc
 
     private static long Self => ZNet.instance != null ? ZNet.instance.GetUID() : 0;
 
-    // The one place calls are delivered: to this process's own handler when it is a target. Other processes
-    // would be reached from here too; in this single process there are none, so calls for them are dropped.
-    private void Route(long sender, long target, string methodName, byte[] data)
+    // The one place calls are delivered: to this process's own handler when it is a target, and on to the peers
+    // the call is for. A client sends all of its own calls to the server; the server passes a call on to its
+    // target client, or to every client but the one it came from; a client passes on nothing it received.
+    internal void Route(long sender, long target, string methodName, byte[] data, ZNetPeer from = null)
     {
         if (target == Everybody || target == Self)
         {
             if (m_functions.TryGetValue(methodName, out var f)) f(sender, new ZPackage(data));
             else System.Console.Out.WriteLine("ZRoutedRpc: no handler for " + methodName);
         }
-        else System.Console.Out.WriteLine($"ZRoutedRpc: no peer {target} for {methodName}");
+        ZNet net = ZNet.instance;
+        if (target == Self || net == null || from != null && !m_server) return;
+        bool sent = false;
+        foreach (ZNetPeer p in net.m_peers)
+            if (p != from && (target == Everybody || p.m_uid == target || !m_server))
+            {
+                ZNet.Send(p, methodName, sender, target, data);
+                sent = true;
+            }
+        if (!sent && target != Everybody) System.Console.Out.WriteLine($"ZRoutedRpc: no peer {target} for {methodName}");
     }
 
     private static void WriteParam(ZPackage pkg, object p)
