@@ -154,6 +154,12 @@ namespace WorldAtlasHost
         /// <summary>Ends the plugin and every game object, as quitting the game does.</summary>
         public void Shutdown()
         {
+            // Leaving the world removes the player first; the plugin then closes its windows.
+            if (Player.m_localPlayer != null)
+            {
+                UnityEngine.Object.Destroy(Player.m_localPlayer.gameObject);
+                Frames(1);
+            }
             foreach (MonoBehaviour b in StubEngine.Behaviours) UnityEngine.Object.Destroy(b.gameObject);
             Frames(1);
         }

@@ -29,7 +29,7 @@ public class AtlasWindowTests
     public void A2_F9_toggles_and_Escape_peels_dialog_focus_selection_then_closes()
     {
         using var t = Opened();
-        Assert.True(Open && t.Drawn("WORLD ATLAS"));
+        Assert.True(Open && t.Drawn("WORLD ATLAS") && ModHubAPI.IsInputBlocked);
         t.Click("Eikthyr");
         t.Run(At(0, 0, "right"));
         Assert.True(t.Drawn("New pin") && t.Drawn("X: 420   Z: -310"));
@@ -41,7 +41,7 @@ public class AtlasWindowTests
         t.Run("key Escape");
         Assert.True(Open && !t.Drawn("X: 420   Z: -310"));
         t.Run("key Escape");
-        Assert.False(Open);
+        Assert.False(Open || ModHubAPI.IsInputBlocked);
         t.Run("key F9", "key F9");
         Assert.False(Open);
     }

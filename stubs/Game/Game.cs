@@ -10,15 +10,11 @@ using UnityEngine;
 public class Game : MonoBehaviour
 {
     public static Game instance;
-    public bool m_started;
 
     private void Awake() => instance = this;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void Start()
-    {
-        m_started = true;
-    }
+    private void Start() { }
 
     private void OnDestroy()
     {
@@ -28,7 +24,7 @@ public class Game : MonoBehaviour
 
 public class MessageHud
 {
-    public enum MessageType { TopLeft = 1, Center = 2 }
+    public enum MessageType { TopLeft = 1 }
 }
 
 public class Player : MonoBehaviour
@@ -117,18 +113,16 @@ public class Localization
 {
     public static Localization instance;
     private string m_language = "English";
-    private readonly Dictionary<string, string> m_translations = new Dictionary<string, string>();
     private static readonly Regex s_token = new Regex(@"\$(\w+)");
 
     public string GetSelectedLanguage() => m_language;
     public void SetLanguage(string language) => m_language = language;
-    public void AddWord(string key, string value) => m_translations[key] = value;
 
-    /// <summary>Replaces every "$token" in the text with its translation, or with "[token]" when it has none.</summary>
+    /// <summary>Replaces every "$token" in the text with "[token]", as the game shows a token it has no translation for.</summary>
     public string Localize(string text)
     {
         if (string.IsNullOrEmpty(text)) return text;
-        return s_token.Replace(text, m => m_translations.TryGetValue(m.Groups[1].Value, out string t) ? t : "[" + m.Groups[1].Value + "]");
+        return s_token.Replace(text, m => "[" + m.Groups[1].Value + "]");
     }
 }
 
@@ -180,7 +174,6 @@ namespace Splatform
 {
     public struct PlatformUserID
     {
-        public string m_userID;
     }
 }
 

@@ -12,7 +12,7 @@ public class Minimap : MonoBehaviour
 {
     public enum MapMode { None, Small, Large }
 
-    public enum PinType { Icon0, Icon1, Icon2, Icon3, Icon4, Death, Bed, Shout, None, Boss, Player, RandomEvent, Ping, EventArea }
+    public enum PinType { Icon0, Icon1, Icon2, Icon3, Icon4, Death, Bed, None, Player, Ping, EventArea }
 
     public class SpriteData
     {
@@ -43,8 +43,6 @@ public class Minimap : MonoBehaviour
         public Vector3 m_pos;
         public bool m_save;
         public bool m_checked;
-        public long m_ownerID;
-        public PlatformUserID m_author;
         public RectTransform m_uiElement;
         public Image m_iconElement;
         public GameObject m_checkedElement;
@@ -231,7 +229,7 @@ public class Minimap : MonoBehaviour
     {
         var pin = new PinData
         {
-            m_name = name ?? "", m_type = type, m_pos = pos, m_save = save, m_checked = isChecked, m_ownerID = ownerID, m_author = author,
+            m_name = name ?? "", m_type = type, m_pos = pos, m_save = save, m_checked = isChecked,
             m_icon = m_icons.Find(i => i.m_name == type)?.m_icon,
         };
         m_pins.Add(pin);

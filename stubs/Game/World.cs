@@ -44,8 +44,6 @@ public class WorldGenerator
     public static void Initialize(string seedName, int seed)
         => m_instance = new WorldGenerator(new World { m_seedName = seedName, m_seed = seed });
 
-    public Heightmap.Biome GetBiome(Vector3 point) => GetBiome(point.x, point.z);
-
     /// <summary>
     /// The biome at world x/z. Land less than oceanLevel above the sea line counts as ocean (the shore); with
     /// waterAlwaysOcean any point whose height is under water is ocean.

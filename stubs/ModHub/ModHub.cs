@@ -11,10 +11,9 @@ namespace ModHub
     {
         public class Entry
         {
-            public string Id, Title, IconName, Subtitle, Description;
-            public Sprite Icon;
+            public string Id, Title, Description;
             public int Order;
-            public Action Open, Settings, Close;
+            public Action Open, Close;
             public Func<bool> IsOpen;
         }
 
@@ -36,8 +35,7 @@ namespace ModHub
             s_entries.RemoveAll(e => e.Id == id);
             s_entries.Add(new Entry
             {
-                Id = id, Title = title, Open = open, IconName = iconName, Icon = icon, Subtitle = subtitle, Description = description,
-                Order = order, Settings = settings, Close = close, IsOpen = isOpen,
+                Id = id, Title = title, Open = open, Description = description, Order = order, Close = close, IsOpen = isOpen,
             });
         }
 

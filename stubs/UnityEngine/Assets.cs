@@ -5,8 +5,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TextureFormat { RGBA32 = 4 }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp }
+    public enum FilterMode { Bilinear }
 
     public class Texture : Object
     {
@@ -50,9 +50,6 @@ namespace UnityEngine
             return _px[y * _w + x];
         }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < _w && y < _h) _px[y * _w + x] = c; }
-        public Color[] GetPixels() => Array.ConvertAll(_px, c => (Color)c);
-        public void SetPixels(Color[] colors) => SetPixels32(Array.ConvertAll(colors, c => (Color32)c));
-        public Color32[] GetPixels32() => (Color32[])_px.Clone();
         public void SetPixels32(Color32[] colors)
         {
             if (colors.Length < _px.Length) throw new ArgumentException("Array size must be at least width*height");
@@ -103,7 +100,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
         public Material(Shader shader) { name = shader?.name ?? ""; }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         // A property exists once it has been given a value.
         public bool HasProperty(string name) => _textures.ContainsKey(name);
         public void SetTexture(string name, Texture t) => _textures[name] = t;

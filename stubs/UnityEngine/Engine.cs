@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 
@@ -29,7 +28,6 @@ namespace UnityEngine
         public static Vector2 mouseScrollDelta { get; internal set; }
         public static bool GetKey(KeyCode k) => held.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
@@ -110,7 +108,6 @@ namespace UnityEngine
         public static void Frame(float dt = 1f / 30)
         {
             Time.frameCount++;
-            Time.deltaTime = dt;
             Time.time += dt;
             Time.unscaledTime += dt;
             Input.down.Clear();

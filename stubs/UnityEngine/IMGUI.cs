@@ -13,9 +13,9 @@ namespace UnityEngine
         MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8,
         DragUpdated = 9, DragPerform = 10, Ignore = 11, Used = 12, ValidateCommand = 13, ExecuteCommand = 14, DragExited = 15, ContextClick = 16,
     }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum TextAnchor { UpperLeft, UpperCenter, MiddleLeft, MiddleCenter, MiddleRight }
+    public enum FontStyle { Normal, Bold, BoldAndItalic }
+    public enum ScaleMode { StretchToFill }
 
     public class Event
     {
@@ -25,7 +25,7 @@ namespace UnityEngine
         internal Event(EventType t) : this(t, new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)) { }
 
         public static Event current { get; set; }
-        public EventType type { get => _type; set => _type = value; }
+        public EventType type => _type;
         internal EventType rawType => _raw;
         public Vector2 mousePosition { get; set; }
         public Vector2 delta { get; set; }
@@ -120,10 +120,7 @@ namespace UnityEngine
 
     public class GUISkin : Object
     {
-        public GUIStyle box = S(TextAnchor.UpperCenter, false, 4), button = S(TextAnchor.MiddleCenter, false, 6), toggle = S(TextAnchor.UpperLeft, false, 3),
-            label = S(TextAnchor.UpperLeft, true, 3), textField = S(TextAnchor.UpperLeft, false, 3), verticalScrollbar = new GUIStyle { fixedWidth = 15 };
-        static GUIStyle S(TextAnchor a, bool wrap, int pad)
-            => new GUIStyle { alignment = a, wordWrap = wrap, richText = true, padding = new RectOffset(pad, pad, pad, pad), normal = { textColor = new Color(0.9f, 0.9f, 0.9f) } };
+        public GUIStyle verticalScrollbar = new GUIStyle { fixedWidth = 15 };
     }
 
     public static class GUIUtility

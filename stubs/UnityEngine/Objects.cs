@@ -7,7 +7,7 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
 
     public class Object
     {
@@ -34,14 +34,12 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
         bool _active = true;
 
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
-            all.Add(this);
             bool rect = types.Any(t => typeof(RectTransform).IsAssignableFrom(t) || typeof(UI.Graphic).IsAssignableFrom(t) || t == typeof(Canvas));
             components.Add(rect ? new RectTransform() : new Transform());
             components[0].gameObject = this;
@@ -49,7 +47,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => _active;
         public bool activeInHierarchy => _active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -93,8 +90,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -114,19 +109,6 @@ namespace UnityEngine
             return default;
         }
 
-        // Name of an active object, or a path "a/b/c" from a root object.
-        public static GameObject Find(string name)
-        {
-            var parts = name.TrimStart('/').Split('/');
-            foreach (var g in all)
-            {
-                if (!g.activeInHierarchy || g.name != parts[0] || (name.StartsWith("/") && g.transform.parent != null)) continue;
-                var t = parts.Length > 1 ? g.transform.Find(string.Join("/", parts, 1, parts.Length - 1)) : g.transform;
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            return null;
-        }
-
         internal override void DestroyNow()
         {
             if (destroyed) return;
@@ -135,7 +117,6 @@ namespace UnityEngine
             foreach (var c in components.Skip(1).ToArray()) c.DestroyNow();
             transform._parent?.children.Remove(transform);
             destroyed = transform.destroyed = true;
-            all.Remove(this);
         }
     }
 
@@ -145,8 +126,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject != null ? gameObject.name : base.name; set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         internal override void DestroyNow()
@@ -165,9 +144,8 @@ namespace UnityEngine
         Vector3 _localPosition;
         public virtual Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Transform parent { get => _parent; set => SetParent(value, true); }
+        public Transform parent => _parent;
         public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
 
         public Vector3 position
         {
@@ -187,7 +165,6 @@ namespace UnityEngine
             return new Vector3(localScale.x != 0 ? p.x / localScale.x : 0, localScale.y != 0 ? p.y / localScale.y : 0, localScale.z != 0 ? p.z / localScale.z : 0);
         }
 
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == _parent) return;
@@ -311,12 +288,12 @@ namespace UnityEngine
         internal bool awoken, started, onEnableCalled;
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, WorldSpace }
 
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
+        public Camera worldCamera { get; }
         public Canvas rootCanvas
         {
             get
@@ -331,7 +308,7 @@ namespace UnityEngine
 
     public sealed class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 5f;
+        public float orthographicSize { get; } = 5f;
         // Orthographic view along +z from the camera's position: orthographicSize is half the screen height in world units.
         public Vector3 WorldToScreenPoint(Vector3 p)
         {

@@ -6,27 +6,19 @@ namespace UnityEngine.UI
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
         public Material material { get; set; }
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public abstract class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        Sprite _override;
         public Sprite sprite { get; set; }
-        public Sprite overrideSprite { get => _override != null ? _override : sprite; set => _override = value; }
-        public Type type { get; set; }
         public bool preserveAspect { get; set; }
     }
 
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = "";
-        public Font font { get; set; }
-        public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
     }
 
     public class RawImage : MaskableGraphic
