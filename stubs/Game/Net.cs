@@ -128,12 +128,17 @@ public class ZNet : MonoBehaviour
 
     private void Update()
     {
-        // The local player is announced when it moves.
-        byte[] me = LocalPlayer();
-        if (m_peers.Count > 0 && Convert.ToBase64String(me) != m_announced)
+        // The local player is announced to the peers when it moves; alone, there is nobody to tell.
+        byte[] me = null;
+        if (m_peers.Count > 0)
         {
-            m_announced = Convert.ToBase64String(me);
-            foreach (ZNetPeer p in m_peers) Send(p, PlayerMsg, m_uid, 0, me);
+            me = LocalPlayer();
+            string packed = Convert.ToBase64String(me);
+            if (packed != m_announced)
+            {
+                m_announced = packed;
+                foreach (ZNetPeer p in m_peers) Send(p, PlayerMsg, m_uid, 0, me);
+            }
         }
         while (m_received.TryDequeue(out var r))
         {
@@ -144,7 +149,7 @@ public class ZNet : MonoBehaviour
                     // A client joined the server: it learns who is here, and the others learn of it.
                     m_peers.Add(peer);
                     System.Console.Out.WriteLine($"ZNet: peer {peer.m_uid} joined");
-                    Send(peer, PlayerMsg, m_uid, 0, me);
+                    Send(peer, PlayerMsg, m_uid, 0, me ?? LocalPlayer());
                     foreach (var kv in m_players) Send(peer, PlayerMsg, kv.Key, 0, Pack(kv.Value));
                     goto case PlayerMsg;
                 case PlayerMsg:
