@@ -142,7 +142,7 @@ namespace WorldAtlasHost
                 bool shown = p.m_uiElement != null && p.m_uiElement.gameObject.activeInHierarchy;
                 var img = p.m_uiElement != null ? p.m_uiElement.GetComponent<UnityEngine.UI.Image>() : null;
                 string marks = string.Join(",", (p.m_uiElement != null ? p.m_uiElement.GetComponentsInChildren<UnityEngine.UI.Image>() : new UnityEngine.UI.Image[0])
-                    .Where(i => i != img && i.gameObject.activeSelf && i.sprite != null).Select(i => i.sprite.name));
+                    .Where(i => i != img && i.gameObject.activeSelf && i.enabled && i.sprite != null).Select(i => i.sprite.name));
                 // Shown pins give their screen point in IMGUI coordinates, ready for a click.
                 Vector2 at = shown ? p.m_uiElement.anchoredPosition : Vector2.zero;
                 _out.WriteLine(string.Format(Inv, "{0,-28} {1,-6} {2,7:0} {3,7:0}  {4}{5}{6}", p.m_name == "" ? "(no name)" : p.m_name, p.m_type,

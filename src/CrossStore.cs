@@ -22,7 +22,7 @@ internal static class CrossStore
     public static int Count => _crossed.Count;
 
     /// Every currently-crossed key.
-    public static IEnumerable<string> All => _crossed;
+    public static IEnumerable<string> All { get { EnsureLoaded(); return _crossed; } }
 
     /// Wipes the in-memory set WITHOUT touching the file, so the next lookup reloads
     /// whatever is on disk. Used when nothing is logged in, where there is no world to

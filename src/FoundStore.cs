@@ -59,7 +59,7 @@ internal static class FoundStore
     }
 
     /// Every found key.
-    public static IEnumerable<string> All => _found;
+    public static IEnumerable<string> All { get { EnsureLoaded(); return _found; } }
 
     /// Per-frame, throttled; reports the player standing near a not-yet-found location.
     public static void Tick()

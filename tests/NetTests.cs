@@ -171,6 +171,26 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void A10_A11_RestartedServerSendsTheSetsItsFilesHold()
+    {
+        // The server's and the client's config folders as an earlier session left them.
+        void Save(string dir, string store, string key)
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "config", "WorldAtlas", store));
+            File.WriteAllText(Path.Combine(dir, "config", "WorldAtlas", store, "NetWorld_777_1.txt"), key + "\n");
+        }
+        Save(_dir + "0", "found", "-1100_1250");
+        Save(_dir + "0", "crossed", "900_700");
+        Save(_dir + "ann", "crossed", "900_700");
+        ZNet.ConnectPort = Server(Locs);
+        using var t = new TestHost(Seed + "player Ann 0 0\n", null, _dir + "ann");
+        Until(t, () => Ready && FoundStore.Has("-1100_1250"));
+        t.Run("wait 500");
+        Assert.Equal(new[] { "900_700" }, CrossStore.All);
+        Assert.Equal(new[] { "900_700" }, File.ReadAllLines(Path.Combine(_dir + "ann", "config", "WorldAtlas", "crossed", "NetWorld_777_1.txt")));
+    }
+
+    [Fact]
     public void AtlasNet_IgnoresWrongProtocolAndBadNameIndex()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
