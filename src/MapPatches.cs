@@ -62,7 +62,7 @@ internal static class MinimapShowPointPatch
 [HarmonyPatch(typeof(Minimap), "Update")]
 internal static class MinimapUpdatePatch
 {
-    static bool Prefix()
+    static bool Prefix(Minimap __instance)
     {
         // While typing in our panel or hovering it, vanilla Update is skipped so the vanilla map
         // ignores that input.
@@ -70,6 +70,8 @@ internal static class MinimapUpdatePatch
         if (!MapPanel.Typing && !MapPanel.MouseOver) return true;
         // The map key still closes the vanilla map, except while typing.
         if (!MapPanel.Typing && ZInput.GetButtonDown("Map")) Plugin.CloseVanillaMap();
+        // The pins are still updated, so the pins the panel's filter puts back get their place on the map.
+        AccessTools.Method(typeof(Minimap), "UpdatePins")?.Invoke(__instance, null);
         return false;
     }
 }

@@ -96,6 +96,8 @@ public class GameMapTests
             t.Click("Search…");
             t.Run("type crypt", "key M");
             Assert.True(MapPanel.Typing && Minimap.IsOpen() && Pinned.Length == 2);
+            // The map skips its input while the panel is typed in, but a pin the search keeps is on it.
+            Assert.True(PinOf("Crypt2").m_uiElement?.gameObject.activeInHierarchy);
             t.Run("click 1200 500");
             MapPanel.Search = "";
 
