@@ -62,6 +62,11 @@ internal static class MinimapShowPointPatch
 [HarmonyPatch(typeof(Minimap), "Update")]
 internal static class MinimapUpdatePatch
 {
+    /// <summary>
+    /// The map's own pin update, looked up once.
+    /// </summary>
+    static readonly System.Reflection.MethodInfo UpdatePins = AccessTools.Method(typeof(Minimap), "UpdatePins");
+
     static bool Prefix(Minimap __instance)
     {
         // While typing in our panel or hovering it, vanilla Update is skipped so the vanilla map
@@ -71,7 +76,7 @@ internal static class MinimapUpdatePatch
         // The map key still closes the vanilla map, except while typing.
         if (!MapPanel.Typing && ZInput.GetButtonDown("Map")) Plugin.CloseVanillaMap();
         // The pins are still updated, so the pins the panel's filter puts back get their place on the map.
-        AccessTools.Method(typeof(Minimap), "UpdatePins")?.Invoke(__instance, null);
+        UpdatePins?.Invoke(__instance, null);
         return false;
     }
 }
