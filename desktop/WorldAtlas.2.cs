@@ -665,13 +665,13 @@ namespace WorldAtlas
 
            case "Japan":
               ShowPic2(); 
-			  textBox1.Text="";
+			  textBox1.Text="Official Name Japan  Population 127,708,000  Capital City Tokyo (8.2 mil ) metro (31.3 mil)  Languages Japanese  Official Currency Yen  Religions Buddhist, Shinto, others  Land Area 376,520 sq km (145,374 sq miles)  Latitude/Longitude 36є 00N, 138є 00E  Highest Point Fujiyama (Mt. Fuji) (3,776 meters)"; 
 			  textBox1.Show();
               break;   
 
            case "Jersey":
               ShowPic2(); 
-			  textBox1.Text="Official Name Japan  Population 127,708,000  Capital City Tokyo (8.2 mil ) metro (31.3 mil)  Languages Japanese  Official Currency Yen  Religions Buddhist, Shinto, others  Land Area 376,520 sq km (145,374 sq miles)  Latitude/Longitude 36є 00N, 138є 00E  Highest Point Fujiyama (Mt. Fuji) (3,776 meters)"; 
+			  textBox1.Text="";
 			  textBox1.Show();
               break;   
 
