@@ -124,7 +124,9 @@ internal static class CrossStore
                     if (k.Length > 0) _crossed.Add(k);
                 }
         }
-        catch (Exception e) { Plugin.LogError("Crossed list read: " + e.Message); }
+        // A file that cannot be read is not marked loaded: Save leaves it alone, and the next
+        // lookup reads it again.
+        catch (Exception e) { Plugin.LogError("Crossed list read: " + e.Message); _loadedFor = null; }
         Version++;
     }
 

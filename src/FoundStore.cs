@@ -115,7 +115,9 @@ internal static class FoundStore
                     if (k.Length > 0) _found.Add(k);
                 }
         }
-        catch (Exception e) { Plugin.LogError("Found list read: " + e.Message); }
+        // A file that cannot be read is not marked loaded: Save leaves it alone, and the next
+        // lookup reads it again.
+        catch (Exception e) { Plugin.LogError("Found list read: " + e.Message); _loadedFor = null; }
         Version++;
     }
 

@@ -194,6 +194,16 @@ public class GameMapTests
         {
             Assert.Equal(new[] { "0_0", "x_1" }, FoundStore.All.OrderBy(k => k));
             Assert.Equal(new[] { "900_700" }, CrossStore.All);
+            // A file that cannot be read when the world loads is not overwritten by the next change.
+            string FileOf(string kind) => $"{dir}/config/WorldAtlas/{kind}/{MapRenderer.WorldFileId()}.txt";
+            FoundStore.Clear(); CrossStore.Clear();
+            using (File.Open(FileOf("found"), FileMode.Open, FileAccess.Read, FileShare.None))
+            using (File.Open(FileOf("crossed"), FileMode.Open, FileAccess.Read, FileShare.None))
+                Assert.Empty(FoundStore.All.Concat(CrossStore.All));
+            FoundStore.AddMany(new[] { "z" });
+            CrossStore.Toggle(LocOf("Eikthyrnir"));
+            Assert.Equal(new[] { "0_0", "x_1", "z" }, File.ReadAllLines(FileOf("found")).OrderBy(k => k));
+            Assert.Equal(new[] { "420_-310", "900_700" }, File.ReadAllLines(FileOf("crossed")).OrderBy(k => k));
         }
     }
 
