@@ -95,6 +95,7 @@ public class AtlasWindowTests
     {
         using var t = Opened();
         for (int i = 0; i < 400 && !MapRenderer.Ready; i++) t.Run("frames 5");
+        t.Run("frames 30");   // the found scan runs once a second; an earlier test may have just run it
         Assert.True(t.Drawn("Seed: T") && t.Drawn("Locations: 6   ·   Found: 1") && t.Drawn("1/1"));
         t.Click("Burial chamber");
         Assert.True(t.Drawn("Nearest: 1120 m from you") && t.Drawn("X: 900   Z: 700"));
