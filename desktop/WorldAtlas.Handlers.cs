@@ -75,11 +75,11 @@ namespace WorldAtlas
                  ShowPic();		
 		}
 		
-		protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs keyg)
+		protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
 		{
 			// KeyData carries modifier bits too, so Shift or Ctrl with an arrow matches no case
 			// and nothing moves.
-			switch(keyg.KeyData)
+			switch(e.KeyData)
 			{
 				case Keys.Left:
 
