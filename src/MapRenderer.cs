@@ -16,6 +16,7 @@ internal static class MapRenderer
     public const float WorldR = 10500f;     // the game map spans this ± radius in world x/z
     public const float WaterLevel = 30f;
 
+    const int FogTexSize = 512;
     const float OutsideHeight = -1000f;     // marker for samples outside of the world radius
 
     public static string SeedName { get; private set; } = "?";
@@ -53,8 +54,8 @@ internal static class MapRenderer
     public static float Progress { get; private set; }
 
     static int _size;
-    static float[] _h;
-    static Heightmap.Biome[] _b;
+    static float[] _heights;
+    static Heightmap.Biome[] _biomes;
     static int _row;
     static bool _busy;
     static string _key;
@@ -85,20 +86,20 @@ internal static class MapRenderer
             return;
         }
 
-        _h = new float[size * size];
-        _b = new Heightmap.Biome[size * size];
+        _heights = new float[size * size];
+        _biomes = new Heightmap.Biome[size * size];
         _row = 0;
         _busy = true;
     }
 
-    // Country mods swap whole worlds at runtime — drop everything so the next birth regenerates.
+    // Drops the baked state, so the next Ensure loads or bakes the map again.
     public static void Reset()
     {
         _busy = false;
         Ready = false;
         _key = null;
-        _h = null;
-        _b = null;
+        _heights = null;
+        _biomes = null;
     }
 
     /// <summary>
@@ -117,29 +118,29 @@ internal static class MapRenderer
 
         var sw = Stopwatch.StartNew();
         // World units per pixel. At 1024 this is 21000 / 1024 ≈ 20.5.
-        float pps = 2f * WorldR / _size;
+        float unitsPerPixel = 2f * WorldR / _size;
         float wr2 = WorldR * WorldR;
         while (_row < _size && sw.Elapsed.TotalMilliseconds < budgetMs)
         {
             // Samples at the pixel centre. Row 0 sits at -10500 + 10.25 when the size is 1024.
-            float wy = -WorldR + (_row + 0.5f) * pps;
+            float wy = -WorldR + (_row + 0.5f) * unitsPerPixel;
             int rowOff = _row * _size;
             for (int col = 0; col < _size; col++)
             {
-                float wx = -WorldR + (col + 0.5f) * pps;
+                float wx = -WorldR + (col + 0.5f) * unitsPerPixel;
                 int i = rowOff + col;
                 // Corners beyond the circular world get the outside marker instead of a generator
                 // call.
                 if (wx * wx + wy * wy > wr2)
                 {
-                    _b[i] = Heightmap.Biome.None;
-                    _h[i] = OutsideHeight;
+                    _biomes[i] = Heightmap.Biome.None;
+                    _heights[i] = OutsideHeight;
                     continue;
                 }
 
                 Heightmap.Biome b = wg.GetBiome(wx, wy, 0.02f, false);
-                _b[i] = b;
-                _h[i] = wg.GetBiomeHeight(b, wx, wy, out Color _, false, true);
+                _biomes[i] = b;
+                _heights[i] = wg.GetBiomeHeight(b, wx, wy, out Color _, false, true);
             }
 
             _row++;
@@ -151,8 +152,8 @@ internal static class MapRenderer
         // are freed only afterwards.
         BuildTexture();
         SaveCache();
-        _h = null;
-        _b = null;
+        _heights = null;
+        _biomes = null;
         _busy = false;
         Ready = true;
     }
@@ -161,16 +162,16 @@ internal static class MapRenderer
     {
         int size = _size;
         var pixels = new Color32[size * size];
-        float pps = 2f * WorldR / size;
+        float unitsPerPixel = 2f * WorldR / size;
         // Scales the height difference across two pixels. At 1024, strength ≈ 0.9 / 41 ≈ 0.022, so
         // a slope of 10 gives f ≈ 1.22.
-        float strength = 0.9f / (2f * pps);
+        float strength = 0.9f / (2f * unitsPerPixel);
         for (int row = 0; row < size; row++)
         {
             for (int col = 0; col < size; col++)
             {
                 int i = row * size + col;
-                float h = _h[i];
+                float h = _heights[i];
                 // The +1 margin keeps the float comparison with the marker exact enough.
                 if (h <= OutsideHeight + 1f)
                 {
@@ -188,12 +189,12 @@ internal static class MapRenderer
                 }
                 else
                 {
-                    c = BiomeColor(_b[i]);
+                    c = BiomeColor(_biomes[i]);
                     // Neighbours are clamped at the image edge.
-                    float hl = _h[row * size + Mathf.Max(0, col - 1)];
-                    float hr = _h[row * size + Mathf.Min(size - 1, col + 1)];
-                    float hb = _h[Mathf.Max(0, row - 1) * size + col];
-                    float ht = _h[Mathf.Min(size - 1, row + 1) * size + col];
+                    float hl = _heights[row * size + Mathf.Max(0, col - 1)];
+                    float hr = _heights[row * size + Mathf.Min(size - 1, col + 1)];
+                    float hb = _heights[Mathf.Max(0, row - 1) * size + col];
+                    float ht = _heights[Mathf.Min(size - 1, row + 1) * size + col];
                     // Neighbours outside the world take the centre height, so the -1000 marker
                     // does not shade the coast.
                     if (hl <= OutsideHeight + 1f) hl = h;
@@ -275,8 +276,7 @@ internal static class MapRenderer
     {
         if (WorldGenerator.instance == null) return null;
         string key = WorldKey();
-        // This literal is CacheVersion plus its underscore, so the two must change together.
-        return key == "unknown" ? null : key.Replace("v1_", "");
+        return key == "unknown" ? null : key.Replace(CacheVersion + "_", "");
     }
 
     static string WorldKey()
@@ -293,7 +293,7 @@ internal static class MapRenderer
                 // Worlds without a seed name show the numeric seed.
                 SeedName = string.IsNullOrEmpty(name) ? Convert.ToString(seed) : name;
                 // Characters not allowed in file names are replaced by underscores.
-                string safe = string.Join("_", (name ?? "").Split(System.IO.Path.GetInvalidFileNameChars()));
+                string safe = string.Join("_", (name ?? "").Split(Path.GetInvalidFileNameChars()));
                 // A new cache version or world-generator version produces a new file name, so
                 // older cache files are not read.
                 return $"{CacheVersion}_{safe}_{seed}_{version}";
@@ -360,24 +360,23 @@ internal static class MapRenderer
     {
         // Always 512 pixels, whatever the map size. Bilinear filtering softens the cell edges.
         if (Fog == null)
-            Fog = new Texture2D(512, 512, TextureFormat.RGBA32, false)
+            Fog = new Texture2D(FogTexSize, FogTexSize, TextureFormat.RGBA32, false)
             {
                 name = "WorldAtlas_Fog", wrapMode = TextureWrapMode.Clamp,
                 filterMode = FilterMode.Bilinear, hideFlags = HideFlags.HideAndDontSave,
             };
-        int FogTexSize = 512;
         var pixels = new Color32[FogTexSize * FogTexSize];
         var hidden = new Color32(0, 0, 0, 150);
         var shown = new Color32(0, 0, 0, 0);
-        float px = 2f * MapRenderer.WorldR / FogTexSize;
+        float unitsPerPixel = 2f * WorldR / FogTexSize;
         for (int y = 0; y < FogTexSize; y++)
         {
-            for (int i = 0; i < FogTexSize; i++)
+            for (int x = 0; x < FogTexSize; x++)
             {
                 // Uses the same pixel-centre mapping as the map bake, so fog and map line up. The
                 // texture row follows world z.
-                var p = new Vector3(-MapRenderer.WorldR + (i + 0.5f) * px, 0f, -MapRenderer.WorldR + (y + 0.5f) * px);
-                pixels[y * FogTexSize + i] = IsExplored(p) ? shown : hidden;
+                var p = new Vector3(-WorldR + (x + 0.5f) * unitsPerPixel, 0f, -WorldR + (y + 0.5f) * unitsPerPixel);
+                pixels[y * FogTexSize + x] = IsExplored(p) ? shown : hidden;
             }
         }
 
