@@ -74,8 +74,8 @@ internal static class CrossStore
                 if (string.IsNullOrEmpty(ch.Key)) continue;
                 // Add and Remove return false when the key was already in that state, so repeated
                 // or duplicate changes are not reported.
-                var did = ch.Value ? _crossed.Add(ch.Key) : _crossed.Remove(ch.Key);
-                if (did) effective.Add(ch);
+                var changed = ch.Value ? _crossed.Add(ch.Key) : _crossed.Remove(ch.Key);
+                if (changed) effective.Add(ch);
             }
             if (effective.Count == 0) return effective;
         }
@@ -138,7 +138,7 @@ internal static class CrossStore
         {
             var fp = FileFor(_loadedFor);
             Directory.CreateDirectory(Path.GetDirectoryName(fp));
-            File.WriteAllLines(fp, new List<string>(_crossed).ToArray());
+            File.WriteAllLines(fp, _crossed);
         }
         catch (Exception e) { Plugin.LogError("Crossed list write: " + e.Message); }
     }

@@ -129,7 +129,7 @@ internal static class FoundStore
             var fp = FileFor(_loadedFor);
             Directory.CreateDirectory(Path.GetDirectoryName(fp));
             // Rewrites the whole set on each change; line order is whatever the HashSet yields.
-            File.WriteAllLines(fp, new List<string>(_found).ToArray());
+            File.WriteAllLines(fp, _found);
         }
         catch (Exception e) { Plugin.LogError("Found list write: " + e.Message); }
     }

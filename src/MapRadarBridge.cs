@@ -119,8 +119,8 @@ internal static class MapRadarBridge
             // other member is optional.
             _ok = _fPins != null && _ePin != null;
             if (!_ok) return;
-            // His own setting for the hidden ones, in our map page, too — so one
-            // can be turned on and off without tabbing back.
+            // MapRadar's own show-hidden setting, repeated among the atlas toggles so it can be
+            // switched without going back to MapRadar.
             if (_showHidden != null)
                 WorldAtlasAPI.AddToggle("mapradar_show_hidden", () => L.T("radar_show_hidden"),
                     () => _showHidden.Value, v => { _showHidden.Value = v; MarkChanged(); });
@@ -154,21 +154,21 @@ internal static class MapRadarBridge
         {
             _pins = _fPins.GetValue(null) as IDictionary;
             if (_pins == null) return;
-            foreach (object e in _pins.Values)
+            foreach (object entry in _pins.Values)
             {
-                if (e == null) continue;
-                var pin = _ePin.GetValue(e) as Minimap.PinData;
+                if (entry == null) continue;
+                var pin = _ePin.GetValue(entry) as Minimap.PinData;
                 if (pin == null) continue;
                 var info = new Info
                 {
-                    Icon = _eIcon?.GetValue(e) as Sprite,
-                    Stars = _eStars != null ? (int)_eStars.GetValue(e) : 0,
-                    Count = _eCount != null ? (int)_eCount.GetValue(e) : 1,
-                    Hidden = _eHidden != null && (bool)_eHidden.GetValue(e),
-                    SpotKeys = _eSpotKeys?.GetValue(e) as List<string>,
-                    IsMob = _eKind != null && Convert.ToInt32(_eKind.GetValue(e)) == 0,
+                    Icon = _eIcon?.GetValue(entry) as Sprite,
+                    Stars = _eStars != null ? (int)_eStars.GetValue(entry) : 0,
+                    Count = _eCount != null ? (int)_eCount.GetValue(entry) : 1,
+                    Hidden = _eHidden != null && (bool)_eHidden.GetValue(entry),
+                    SpotKeys = _eSpotKeys?.GetValue(entry) as List<string>,
+                    IsMob = _eKind != null && Convert.ToInt32(_eKind.GetValue(entry)) == 0,
                 };
-                var type = _eType?.GetValue(e);
+                var type = _eType?.GetValue(entry);
                 info.Display = type != null ? _tDisplay?.GetValue(type) as string : null;
                 // Without a type display name, the pin's own name is shown.
                 if (string.IsNullOrEmpty(info.Display)) info.Display = pin.m_name;

@@ -184,8 +184,7 @@ namespace WorldAtlas
             if (ZNet.instance == null || !ZNet.instance.IsServer()) return;
             try
             {
-                bool full;
-                var applied = CrossStore.Apply(UnpackCross(pkg, out full), false);
+                var applied = CrossStore.Apply(UnpackCross(pkg, out _), false);
                 if (applied.Count > 0) SendCrossTo(0, applied, false);
             }
             catch (System.Exception e) { Plugin.LogError("Cross from client: " + e.Message); }
@@ -196,8 +195,7 @@ namespace WorldAtlas
             if (ZNet.instance != null && ZNet.instance.IsServer()) return;
             try
             {
-                bool full;
-                var changes = UnpackCross(pkg, out full);
+                var changes = UnpackCross(pkg, out bool full);
                 CrossStore.Apply(changes, full && Plugin.ShareCrossed.Value);
             }
             catch (System.Exception e) { Plugin.LogError("Cross sync: " + e.Message); }
@@ -280,10 +278,10 @@ namespace WorldAtlas
                 int count = pkg.ReadInt();
                 for (int i = 0; i < count; i++)
                 {
-                    int ni = pkg.ReadInt();
+                    int nameIndex = pkg.ReadInt();
                     float x = pkg.ReadSingle(), y = pkg.ReadSingle(), z = pkg.ReadSingle();
-                    if (ni >= 0 && ni < names.Length)
-                        _incoming.Add(new KeyValuePair<string, Vector3>(names[ni], new Vector3(x, y, z)));
+                    if (nameIndex >= 0 && nameIndex < names.Length)
+                        _incoming.Add(new KeyValuePair<string, Vector3>(names[nameIndex], new Vector3(x, y, z)));
                 }
                 _chunksGot++;
                 if (_chunksGot >= _chunksTotal)
@@ -303,7 +301,7 @@ namespace WorldAtlas
     }
 
     [HarmonyPatch(typeof(ZNet), "Awake")]
-    static class ZNetAwakePatchFound
+    static class ZNetAwakeClearStoresPatch
     {
         // found markers are per world, and the shared list belongs to one server
         static void Postfix() { FoundStore.Clear(); CrossStore.Clear(); }
