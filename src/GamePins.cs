@@ -9,13 +9,13 @@ using UnityEngine.UI;
 namespace WorldAtlas
 {
     /// <summary>
-    /// ADDED pins on the vanilla minimap, one per collected location. Each pin gets its icon as a
+    /// Pins added to the vanilla minimap, one per collected location. Each pin gets its icon as a
     /// badge, optional art overlay, a found mark and a cross mark when crossed off.
     /// </summary>
     internal static class GamePins
     {
         private static readonly List<Minimap.PinData> _pins = new List<Minimap.PinData>();
-        private static readonly HashSet<Minimap.PinData> _set = new HashSet<Minimap.PinData>();
+        private static readonly HashSet<Minimap.PinData> _pinSet = new HashSet<Minimap.PinData>();
         private static FieldInfo _fSmall, _fLarge;
         private static Minimap _owner;
         private static bool _removing;
@@ -42,14 +42,14 @@ namespace WorldAtlas
         /// <summary>
         /// Null is never ours.
         /// </summary>
-        public static bool IsOurs(Minimap.PinData p) => p != null && _set.Contains(p);
+        public static bool IsOurs(Minimap.PinData p) => p != null && _pinSet.Contains(p);
 
         /// <summary>Interaction with our pins is ours (vanilla pins keep their native handling).</summary>
         public static bool BlockRemove(Minimap.PinData p) => !_removing && IsOurs(p);
 
         public static IEnumerable<KeyValuePair<Minimap.PinData, Loc>> Pins => _locOf;
 
-        /// <summary>Maintain a clean layer of ADDED pins.</summary>
+        /// <summary>Maintain a clean layer of our pins.</summary>
         public static void Tick()
         {
             if (Time.time < _nextCheck) return;
@@ -60,7 +60,7 @@ namespace WorldAtlas
             // A different Minimap instance means the old pins belong to a map that no longer
             // exists. Every cache is dropped without calling RemovePin, and the null signature
             // forces a rebuild on this pass.
-            if (mm != _owner) { _pins.Clear(); _set.Clear(); _locOf.Clear(); _spriteOf.Clear(); _foreign.Clear(); _foreignChildCount.Clear(); _signature = null; _owner = mm; }
+            if (mm != _owner) { _pins.Clear(); _pinSet.Clear(); _locOf.Clear(); _spriteOf.Clear(); _foreign.Clear(); _foreignChildCount.Clear(); _signature = null; _owner = mm; }
             if (mm == null) return;
 
             var list = Collect();
@@ -83,7 +83,7 @@ namespace WorldAtlas
                 // their vanilla graphics.
                 if (want != null) { pin.m_icon = want; _spriteOf[pin] = want; }
                 _pins.Add(pin);
-                _set.Add(pin);
+                _pinSet.Add(pin);
                 _locOf[pin] = loc;
             }
         }
@@ -100,7 +100,7 @@ namespace WorldAtlas
             // If the read throws, 32 stays.
             try { baseSz = (float)((large ? _fLarge : _fSmall)?.GetValue(mm) ?? (large ? 48f : 32f)); } catch { }
 
-            // zoom-aware: as you zoom DEEP, pins shrink in step with zoom; label likewise
+            // zoom-aware: as you zoom out, pins shrink in step with zoom; labels drop out likewise
             float zoom = large ? ZoomFactor(mm) : 1f;
             float size = baseSz * mul * zoom;
             // A scale at or below 0.01 deactivates the pins instead of sizing them close to zero.
@@ -116,7 +116,7 @@ namespace WorldAtlas
                 if (!on) continue;
                 ui.sizeDelta = new Vector2(size, size);
                 if (_spriteOf.TryGetValue(pin, out var sp)) SetBadge(ui, sp);
-                SetNameVisible(pin, showName);   // detached, so shrinking the pin no longer kills the label
+                SetNameVisible(pin, showName);   // the label is its own object, so it is shown or hidden here
                 if (_locOf.TryGetValue(pin, out var lc))
                 {
                     SetOverlay(ui, lc.Type);   // decorative overlay, where applicable
@@ -172,16 +172,16 @@ namespace WorldAtlas
                 // one. If another child is added, e.g. 5 cached against 6 now, the pin is
                 // rescanned.
                 _foreignChildCount[ui] = ui.childCount;
-                var keepers = new List<Graphic>();
+                var toHide = new List<Graphic>();
                 foreach (var g in ui.GetComponentsInChildren<Graphic>(true))
                 {
                     // The walk stops before the pin root, so the pin's own vanilla image is always
                     // collected and hidden, and the badge replaces it. Any graphic whose type name
                     // contains "Text" is kept visible as a label.
                     if (g == null || IsOurs(g.transform, ui) || IsText(g)) continue;   // our/text children
-                    keepers.Add(g);
+                    toHide.Add(g);
                 }
-                hidden = keepers.ToArray();
+                hidden = toHide.ToArray();
                 _foreign[ui] = hidden;
             }
             foreach (var g in hidden)
@@ -232,9 +232,9 @@ namespace WorldAtlas
                 if (oimg.color != want) oimg.color = want;
             }
             // crossed: show the cross mark on top of the pin
-            var cg = ui.Find(CrossName);
-            if (!on) { if (cg != null && cg.gameObject.activeSelf) cg.gameObject.SetActive(false); return; }
-            if (cg == null)
+            var cross = ui.Find(CrossName);
+            if (!on) { if (cross != null && cross.gameObject.activeSelf) cross.gameObject.SetActive(false); return; }
+            if (cross == null)
             {
                 var sprite = Icons.Badge("_cross");
                 // With no cross sprite, no mark is created, but the dimming above has already been
@@ -251,13 +251,13 @@ namespace WorldAtlas
                 img.sprite = sprite;
                 img.raycastTarget = false;
                 img.preserveAspect = true;
-                cg = rt;
+                cross = rt;
             }
-            if (!cg.gameObject.activeSelf) cg.gameObject.SetActive(true);
-            cg.SetAsLastSibling();   // crossed reads OVER its own layers
+            if (!cross.gameObject.activeSelf) cross.gameObject.SetActive(true);
+            cross.SetAsLastSibling();   // crossed reads OVER its own layers
         }
 
-        /// <summary>Which of our layered pins the cursor currently sits on (screen space, upright only).</summary>
+        /// <summary>Which of our pins the cursor currently sits on (screen space, upright only).</summary>
         public static Loc LocUnderMouse(Minimap mm)
         {
             if (mm == null || _pins.Count == 0 || !Minimap.IsOpen()) return null;
@@ -297,8 +297,8 @@ namespace WorldAtlas
         }
 
         /// <summary>
-        /// Map-left gesture: toggles X on a LAYERED (real) pin — CLICK to put it on, CLICK again
-        /// ON that same pin to take it off (a long hold or a drag never toggles).
+        /// Map-left gesture: toggles X on one of our pins — a click puts it on, a click again
+        /// on that same pin takes it off (a long hold or a drag never toggles).
         /// </summary>
         public static void TickClick()
         {
@@ -334,7 +334,7 @@ namespace WorldAtlas
             catch { }
         }
 
-        /// <summary>Small ✓ badge for explored locations, in the pin's top-right corner.</summary>
+        /// <summary>Small ✓ badge for found locations, in the pin's top-right corner.</summary>
         private static void SetFoundMark(RectTransform ui, bool on)
         {
             var mark = ui.Find(FoundName);
@@ -387,15 +387,15 @@ namespace WorldAtlas
                 img.preserveAspect = true;
                 ov = rt;
             }
-            var i = ov.GetComponent<Image>();
+            var overlayImage = ov.GetComponent<Image>();
             if (!ov.gameObject.activeSelf) ov.gameObject.SetActive(true);
-            if (i != null && i.sprite != fg) i.sprite = fg;
+            if (overlayImage != null && overlayImage.sprite != fg) overlayImage.sprite = fg;
         }
 
         private static FieldInfo _fLargeZoom, _fMinZoom;
 
-        /// <summary>Zoom-aware size factor — shrinking starts only once you're genuinely
-        /// zoomed DEEP, a little above vanilla's own minimum zoom (m_minZoom).</summary>
+        /// <summary>Zoom-aware size factor — shrinking starts once you zoom out past a little
+        /// above vanilla's own minimum zoom (m_minZoom).</summary>
         private static float ZoomFactor(Minimap mm)
         {
             if (!Plugin.ZoomScaling.Value) return 1f;
@@ -412,16 +412,15 @@ namespace WorldAtlas
                 // With a trigger of 0.04 and a zoom of 0.16: (0.25)^0.55 ≈ 0.47, and the result is
                 // never below ZoomMinScale. If m_largeZoom is missing, the read throws and the
                 // catch returns 1.
-                float f = Mathf.Pow(trigger / zoom, 0.55f);
-                return Mathf.Clamp(f, Plugin.ZoomMinScale.Value, 1f);
+                return Mathf.Clamp(Mathf.Pow(trigger / zoom, 0.55f), Plugin.ZoomMinScale.Value, 1f);
             }
             catch { return 1f; }
         }
 
-        /// <summary>Show/hide the name via vanilla's PinNameData — the label lives on its OWN
-        /// game object, so it is toggled separately from the pin.</summary>
         private static FieldInfo _fNamePinData, _fNameGo;
         private static PropertyInfo _pNameGo;
+        /// <summary>Show/hide the name via vanilla's PinNameData — the label lives on its OWN
+        /// game object, so it is toggled separately from the pin.</summary>
         private static void SetNameVisible(Minimap.PinData pin, bool on)
         {
             try
@@ -437,10 +436,10 @@ namespace WorldAtlas
                     _pNameGo = t.GetProperty("PinNameGameObject");
                     _fNameGo = AccessTools.Field(t, "PinNameGameObject");
                 }
-                var nd = _fNamePinData?.GetValue(pin);
-                if (nd == null) return;
-                object goObj = _pNameGo?.GetValue(nd);
-                if (goObj == null) goObj = _fNameGo?.GetValue(nd);
+                var nameData = _fNamePinData?.GetValue(pin);
+                if (nameData == null) return;
+                object goObj = _pNameGo?.GetValue(nameData);
+                if (goObj == null) goObj = _fNameGo?.GetValue(nameData);
                 var go = goObj as GameObject;
                 if (go != null && go.activeSelf != on) go.SetActive(on);
             }
@@ -467,7 +466,7 @@ namespace WorldAtlas
             }
             finally { _removing = false; }
             _pins.Clear();
-            _set.Clear();
+            _pinSet.Clear();
             _locOf.Clear();
             _spriteOf.Clear();
             _foreign.Clear();

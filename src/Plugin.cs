@@ -136,7 +136,7 @@ namespace WorldAtlas
             Settings = new SettingsWindow();
             _harmony = new Harmony(GUID);
             _harmony.PatchAll(Assembly.GetExecutingAssembly());
-            Logger.LogInfo("WorldAtlas 2.1.1 loaded");
+            Logger.LogInfo($"{NAME} {VERSION} loaded");
         }
 
         // Registration waits until the game's localization is ready.
@@ -211,9 +211,9 @@ namespace WorldAtlas
 
             AtlasNet.Tick();
             FoundStore.Tick();
-            if (Enabled.Value) GamePins.TickClick();
             if (Enabled.Value)
             {
+                GamePins.TickClick();
                 MapRenderer.Ensure(Quality.Value, false);
                 MapRenderer.Tick(Atlas.IsOpen ? 14f : 2f);
                 GamePins.Tick();
@@ -329,7 +329,7 @@ namespace WorldAtlas
             if (hidden) set.Add(key);
             else set.Remove(key);
             // Rewriting drops duplicates and blank entries, but does not keep the original order.
-            HiddenTypes.Value = string.Join(",", new List<string>(set).ToArray());
+            HiddenTypes.Value = string.Join(",", set);
         }
 
         internal static void SetTypesHidden(IEnumerable<string> keys, bool hidden)
@@ -340,7 +340,7 @@ namespace WorldAtlas
                 if (hidden) set.Add(key);
                 else set.Remove(key);
             }
-            HiddenTypes.Value = string.Join(",", new List<string>(set).ToArray());
+            HiddenTypes.Value = string.Join(",", set);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace WorldAtlas
             List<string> hiddenCats = new List<string>();
             foreach (string cat in Catalog.Categories)
                 if (!shown.Contains(cat)) hiddenCats.Add(cat);
-            GameMapCategories.Value = string.Join(",", hiddenCats.ToArray());
+            GameMapCategories.Value = string.Join(",", hiddenCats);
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace WorldAtlas
             HashSet<string> set = Split(CollapsedCategories.Value);
             // Remove returns false when the category was absent, so one call toggles it.
             if (!set.Remove(cat)) set.Add(cat);
-            CollapsedCategories.Value = string.Join(",", new List<string>(set).ToArray());
+            CollapsedCategories.Value = string.Join(",", set);
         }
 
         /// <summary>
