@@ -256,8 +256,8 @@ namespace WorldAtlas
             public string Pattern, Key, Icon, Token;
             // true = prefab CONTAINS pattern; false = must start with it.
             public bool Contains;
-            public Rule(string p, string key, string icon = null, string token = null, bool contains = false)
-            { Pattern = p; Key = key; Icon = icon; Token = token; Contains = contains; }
+            public Rule(string pattern, string key, string icon = null, string token = null, bool contains = false)
+            { Pattern = pattern; Key = key; Icon = icon; Token = token; Contains = contains; }
         }
         /// <summary>
         /// Patterns match case-insensitively against the whole prefab name. A key here gets a
@@ -482,13 +482,13 @@ namespace WorldAtlas
                 // Unmatched prefabs are grouped by their name without trailing digits and
                 // underscores, so "MyPlace1" and "MyPlace2" share one type. The "x:" prefix keeps
                 // these keys apart from the built-in rule keys.
-                string key2 = StripTail(prefab);
-                result = GetOrAdd("x:" + key2, null, null, prefab, builtin: false);
+                string stripped = StripTail(prefab);
+                result = GetOrAdd("x:" + stripped, null, null, prefab, builtin: false);
                 // Pretty and Glyph are set only while still null, so the first prefab seen for a
                 // stripped name fixes them. The glyph is guessed from the stripped prefab, not the
                 // display name, so underscores are still present when the keywords are matched.
-                if (result.Pretty == null) result.Pretty = Prettify(key2);
-                if (result.Glyph  == null) result.Glyph  = GuessGlyph(key2);
+                if (result.Pretty == null) result.Pretty = Prettify(stripped);
+                if (result.Glyph  == null) result.Glyph  = GuessGlyph(stripped);
             }
             // Both this cache and Types are static and nothing here clears them; ResetCounts only
             // zeroes counts.

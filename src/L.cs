@@ -24,10 +24,7 @@ namespace WorldAtlas
         }
 
         /// <summary>
-        /// All three tables use indexer initializers. A key repeated inside one table, such as
-        /// "loc_dvergr", keeps its last value and does not throw during type initialization.
-        /// Rewriting the tables with Add would throw on those repeats and make the whole class
-        /// unusable. Only Ru and Uk are chosen by name; every other language gets En.
+        /// Only Ru and Uk are chosen by name; every other language gets En.
         /// </summary>
         private static Dictionary<string, string> Current
         {
@@ -261,7 +258,7 @@ namespace WorldAtlas
             ["loc_fortress"] = "Обугленная крепость", ["loc_hildir_crypt"] = "Склеп Хильдир (сундук)",
             ["loc_hildir_cave"] = "Пещера Хильдир (сундук)", ["loc_hildir_fortress"] = "Крепость Хильдир (сундук)",
             ["loc_fulingcamp"] = "Деревня фулингов", ["loc_draugrvillage"] = "Деревня драугров",
-            ["loc_dvergr"] = "Лагерь двергров", ["loc_ashruins"] = "Руины пепельных земель",
+            ["loc_ashruins"] = "Руины пепельных земель",
             ["loc_tarpit"] = "Смоляная яма", ["loc_giant"] = "Череп великана", ["loc_shipwreck"] = "Кораблекрушение",
             ["loc_firehole"] = "Огненная яма суртлингов", ["loc_leviathan"] = "Левиафан",
             ["loc_leviathan_lava"] = "Лавовый левиафан",
@@ -450,7 +447,7 @@ namespace WorldAtlas
             ["loc_fortress"] = "Charred fortress", ["loc_hildir_crypt"] = "Hildir's crypt (chest)",
             ["loc_hildir_cave"] = "Hildir's cave (chest)", ["loc_hildir_fortress"] = "Hildir's fortress (chest)",
             ["loc_fulingcamp"] = "Fuling village", ["loc_draugrvillage"] = "Draugr village",
-            ["loc_dvergr"] = "Dvergr camp", ["loc_ashruins"] = "Ashlands ruins",
+            ["loc_ashruins"] = "Ashlands ruins",
             ["loc_tarpit"] = "Tar pit", ["loc_giant"] = "Giant skull", ["loc_shipwreck"] = "Shipwreck",
             ["loc_firehole"] = "Surtling fire hole", ["loc_leviathan"] = "Leviathan",
             ["loc_leviathan_lava"] = "Lava leviathan",
@@ -637,7 +634,7 @@ namespace WorldAtlas
             ["loc_fortress"] = "Обвуглена фортеця", ["loc_hildir_crypt"] = "Склеп Хільдір (скриня)",
             ["loc_hildir_cave"] = "Печера Хільдір (скриня)", ["loc_hildir_fortress"] = "Фортеця Хільдір (скриня)",
             ["loc_fulingcamp"] = "Село фулінгів", ["loc_draugrvillage"] = "Село драугрів",
-            ["loc_dvergr"] = "Табір двергів", ["loc_ashruins"] = "Руїни попелястих земель",
+            ["loc_ashruins"] = "Руїни попелястих земель",
             ["loc_tarpit"] = "Смоляна яма", ["loc_giant"] = "Череп велетня", ["loc_shipwreck"] = "Корабельна аварія",
             ["loc_firehole"] = "Вогняна яма суртлінгів", ["loc_leviathan"] = "Левіафан",
             ["loc_leviathan_lava"] = "Лавовий левіафан",

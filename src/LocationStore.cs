@@ -77,20 +77,20 @@ namespace WorldAtlas
             foreach (object v in dict.Values)
             {
                 if (v == null) continue;
-                Type it = v.GetType();
+                Type instType = v.GetType();
                 // Field lookups are cached per runtime type of the instance.
-                if (!_instFields.TryGetValue(it, out FieldInfo[] f))
+                if (!_instFields.TryGetValue(instType, out FieldInfo[] fields))
                 {
-                    f = new[] { AccessTools.Field(it, "m_location"), AccessTools.Field(it, "m_position") };
-                    _instFields[it] = f;
+                    fields = new[] { AccessTools.Field(instType, "m_location"), AccessTools.Field(instType, "m_position") };
+                    _instFields[instType] = fields;
                 }
                 // Instances whose type lacks either field are skipped rather than failing the
                 // whole list.
-                if (f[0] == null || f[1] == null) continue;
-                object loc = f[0].GetValue(v);
-                string name = PrefabName(loc);
+                if (fields[0] == null || fields[1] == null) continue;
+                object zoneLocation = fields[0].GetValue(v);
+                string name = PrefabName(zoneLocation);
                 if (string.IsNullOrEmpty(name)) continue;
-                list.Add(new KeyValuePair<string, Vector3>(name, (Vector3)f[1].GetValue(v)));
+                list.Add(new KeyValuePair<string, Vector3>(name, (Vector3)fields[1].GetValue(v)));
             }
             return list;
         }
