@@ -209,7 +209,7 @@ namespace WorldAtlas
             // Worked example: with two custom toggles, bottomNeed is (6+2)*28 + 8 + 36 = 268. Five
             // fixed rows plus the custom rows, then the labels row, a 36 gap and the 34-high
             // buttons end 2 px above r.yMax.
-            float bottomNeed = (6 + customCount) * 28f + 8f + 36f;
+            float bottomNeed = (6 + customCount) * RowH + 8f + 36f;
             var listRect = new Rect(r.x, y, r.width, r.yMax - bottomNeed - 8f - y);
             DrawTypeList(listRect);
 
@@ -333,11 +333,11 @@ namespace WorldAtlas
                 var items = kv.Value;
                 // Same open rule as the height pass above.
                 bool open = !Plugin.IsCollapsed(cat) || !string.IsNullOrEmpty(_search);
-                int found = 0;
+                int total = 0;
                 bool allVisible = true;
                 foreach (var it in items)
                 {
-                    found += it.Count;
+                    total += it.Count;
                     if (Plugin.IsTypeHidden(it.Key)) allVisible = false;
                 }
 
@@ -358,7 +358,7 @@ namespace WorldAtlas
 
                 var lbl = new Rect(head.x + 56f, head.y, head.width - 56f - 70f, head.height);
                 GUI.Label(lbl, "<b>" + Catalog.CategoryName(cat) + "</b>", HubUI.LabelStyle);
-                GUI.Label(new Rect(head.xMax - 76f, head.y, 46f, head.height), found.ToString(), _countStyle);
+                GUI.Label(new Rect(head.xMax - 76f, head.y, 46f, head.height), total.ToString(), _countStyle);
                 GUI.Label(new Rect(head.xMax - 26f, head.y, 20f, head.height), open ? "▾" : "▸", HubUI.LabelStyle);
                 // The invisible button starts at the label, leaving the checkbox and dot free to
                 // take their own clicks.
@@ -387,9 +387,9 @@ namespace WorldAtlas
                     var nameRect = new Rect(iconRect.xMax + 8f, row.y, row.width - (iconRect.xMax + 8f - row.x) - 50f, row.height);
                     bool hover = new Rect(nameRect.x, row.y, row.xMax - nameRect.x, row.height).Contains(Event.current.mousePosition);
                     GUI.Label(nameRect, hover ? "<color=#E8C36A>" + t.Name + "</color>" : t.Name, HubUI.NoWrap(vis ? HubUI.LabelStyle : HubUI.LabelDimStyle));
-                    int foundLoc = MapPanel.FoundOf(t);
+                    int found = MapPanel.FoundOf(t);
                     GUI.Label(new Rect(row.xMax - 72f, row.y, 66f, row.height),
-                        foundLoc > 0 ? string.Format("<color=#7CD67C>{0}</color>/{1}", foundLoc, t.Count) : t.Count.ToString(), _countStyle);
+                        found > 0 ? string.Format("<color=#7CD67C>{0}</color>/{1}", found, t.Count) : t.Count.ToString(), _countStyle);
                     // The row button starts at the name, so the visibility checkbox is not
                     // covered.
                     if (GUI.Button(new Rect(nameRect.x, row.y, row.xMax - nameRect.x, row.height), GUIContent.none, GUIStyle.none))
@@ -419,7 +419,7 @@ namespace WorldAtlas
         {
             // Pixels per metre that fit the 21000 m world into the shorter side. A 1000x800 map
             // gives 800/21000 ≈ 0.038 px/m.
-            return Mathf.Min(map.width, map.height) / 21000f; // whole world (21000 m) in view
+            return Mathf.Min(map.width, map.height) / (2f * MapRenderer.WorldR); // whole world (21000 m) in view
         }
 
         /// <summary>World -> local map coordinates (north up).</summary>
@@ -464,10 +464,10 @@ namespace WorldAtlas
             {
                 // The texture covers the square from -10500 to +10500 on both axes. Its top edge
                 // is z = +10500 (north).
-                float size = 21000f * _zoom;
+                float size = 2f * MapRenderer.WorldR * _zoom;
                 var mapRect = new Rect(
-                    map.width * 0.5f + (-10500f - _cx) * _zoom,
-                    map.height * 0.5f - (10500f - _cz) * _zoom,
+                    map.width * 0.5f + (-MapRenderer.WorldR - _cx) * _zoom,
+                    map.height * 0.5f - (MapRenderer.WorldR - _cz) * _zoom,
                     size, size);
                 // Until the map is generated, a progress label shows in its place.
                 if (MapRenderer.Ready && MapRenderer.Map != null) GUI.DrawTexture(mapRect, MapRenderer.Map);
@@ -631,9 +631,9 @@ namespace WorldAtlas
         {
             var pins = GamePinList();
             if (pins == null) return;
-            bool own = Plugin.ShowMyPins.Value;
-            bool others = Plugin.ShowModPins.Value;
-            if (!own && !others) return;
+            bool showOwn = Plugin.ShowMyPins.Value;
+            bool showOthers = Plugin.ShowModPins.Value;
+            if (!showOwn && !showOthers) return;
             var viewRect = new Rect(-20f, -20f, map.width + 40f, map.height + 40f);
             // Compared squared, so 196 = 14² gives a fixed 14 px hover radius.
             float bestDist = 196f; // 14px hover radius
@@ -643,19 +643,19 @@ namespace WorldAtlas
                 // markers.
                 if (pin == null || GamePins.IsOurs(pin)) continue;
                 if (pin.m_type == Minimap.PinType.Player || pin.m_type == Minimap.PinType.Ping) continue; // players and pings are dynamic and don't belong on the map
-                bool own2 = IsOwnPin(pin);
+                bool isOwn = IsOwnPin(pin);
                 // Own pins follow ShowMyPins, all others follow ShowModPins.
-                if ((own2 ? !own : !others)) continue;
+                if (isOwn ? !showOwn : !showOthers) continue;
                 var sp = W2L(map, pin.m_pos);
                 if (!viewRect.Contains(sp)) continue;
-                var radar = own2 ? null : MapRadarBridge.Get(pin);
+                var radar = isOwn ? null : MapRadarBridge.Get(pin);
                 if (radar != null)
                 {
                     DrawRadarPin(sp, radar);
                 }
                 else
                 {
-                    float isz = own2 ? 22f : 18f; // own pins drawn bigger
+                    float isz = isOwn ? 22f : 18f; // own pins drawn bigger
                     if (pin.m_icon != null) HubUI.DrawSprite(new Rect(sp.x - isz * 0.5f, sp.y - isz * 0.5f, isz, isz), pin.m_icon);
                     else HubUI.Dot(sp, isz * 0.5f, HubUI.Gold);
                     if (pin.m_checked)
@@ -679,32 +679,32 @@ namespace WorldAtlas
             if (_hoveredPin != null) _hovered = null;
         }
 
-        private void DrawRadarPin(Vector2 p, MapRadarBridge.Info r)
+        private void DrawRadarPin(Vector2 p, MapRadarBridge.Info info)
         {
             // Worked example: the icon grows 1.2 px per extra item and is capped at +8. Count 5
             // gives 24.8 px, and count 8 or more gives 28 px.
-            float s = 20f + Mathf.Min(8f, Mathf.Max(0, r.Count - 1) * 1.2f);
+            float s = 20f + Mathf.Min(8f, Mathf.Max(0, info.Count - 1) * 1.2f);
             var prev = GUI.color;
             // Hidden radar pins are drawn at 40% alpha. GUI.color is restored at the end.
-            if (r.Hidden) GUI.color = new Color(1f, 1f, 1f, 0.4f);
-            if (r.Icon != null) HubUI.DrawSprite(new Rect(p.x - s * 0.5f, p.y - s * 0.5f, s, s), r.Icon);
+            if (info.Hidden) GUI.color = new Color(1f, 1f, 1f, 0.4f);
+            if (info.Icon != null) HubUI.DrawSprite(new Rect(p.x - s * 0.5f, p.y - s * 0.5f, s, s), info.Icon);
             else HubUI.Dot(p, 10f, HubUI.Gold);
-            if (r.Stars > 0)
+            if (info.Stars > 0)
             {
                 var sr = new Vector2(p.x + s * 0.38f, p.y - s * 0.38f);
                 HubUI.Dot(sr, 10f, Color.black);
-                HubUI.Dot(sr, 7f, r.StarColor);
+                HubUI.Dot(sr, 7f, info.StarColor);
             }
 
-            if (r.Count > 1) GUI.Label(new Rect(p.x, p.y + s * 0.10f, s, 16f), "x" + r.Count, _mapLabel);
+            if (info.Count > 1) GUI.Label(new Rect(p.x, p.y + s * 0.10f, s, 16f), "x" + info.Count, _mapLabel);
             GUI.color = prev;
         }
 
-        private static string RadarName(MapRadarBridge.Info r)
+        private static string RadarName(MapRadarBridge.Info info)
         {
-            string s = r.Display ?? "";
-            if (r.Stars > 0) s += string.Format(" [{0}*]", r.Stars);
-            if (r.Count > 1) s += string.Format(" x{0}", r.Count);
+            string s = info.Display ?? "";
+            if (info.Stars > 0) s += string.Format(" [{0}*]", info.Stars);
+            if (info.Count > 1) s += string.Format(" x{0}", info.Count);
             return s;
         }
 
@@ -850,12 +850,12 @@ namespace WorldAtlas
             var mouse = Event.current.mousePosition;
             if (map.Contains(mouse))
             {
-                var w = S2W(map, mouse);
+                var world = S2W(map, mouse);
                 string biome = "";
                 // Biome names are only shown inside the 10500 m radius.
-                if (WorldGenerator.instance != null && new Vector2(w.x, w.z).magnitude < 10500f)
-                    biome = "   ·   " + L.T("biome_" + WorldGenerator.instance.GetBiome(w.x, w.z, 0.02f, false));
-                text = string.Format("X: {0:0}   Z: {1:0}{2}", w.x, w.z, biome);
+                if (WorldGenerator.instance != null && new Vector2(world.x, world.z).magnitude < MapRenderer.WorldR)
+                    biome = "   ·   " + L.T("biome_" + WorldGenerator.instance.GetBiome(world.x, world.z, 0.02f, false));
+                text = string.Format("X: {0:0}   Z: {1:0}{2}", world.x, world.z, biome);
             }
 
             GUI.Label(r, text, _smallDim);
@@ -946,7 +946,7 @@ namespace WorldAtlas
         private void ClampView(Rect map)
         {
             // The centre is clamped to the world square, not the circle.
-            float limit = 10500f;
+            float limit = MapRenderer.WorldR;
             _cx = Mathf.Clamp(_cx, -limit, limit);
             _cz = Mathf.Clamp(_cz, -limit, limit);
         }
@@ -1136,7 +1136,7 @@ namespace WorldAtlas
                         if (name == null || sprite == null) continue;
                         // m_name holds the pin type as a boxed enum. A failed unbox lands in the
                         // catch and leaves the remaining sprites null.
-                        int idx = System.Array.IndexOf(PinTypes, (Minimap.PinType) name);
+                        int idx = Array.IndexOf(PinTypes, (Minimap.PinType) name);
                         if (idx >= 0) arr[idx] = sprite;
                     }
             }

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using HarmonyLib;
+using ModHub;
 using UnityEngine;
-using BHub = ModHub.HubUI;
 
 namespace WorldAtlas
 {
@@ -50,7 +50,7 @@ namespace WorldAtlas
 
         public static void Draw()
         {
-            Vector2 screen = BHub.BeginScaled();
+            Vector2 screen = HubUI.BeginScaled();
             // Ratio of real to virtual pixels. For example, a 1440-pixel screen over a 1080-unit
             // virtual height gives 1.333.
             float scale = Screen.height / screen.y;   // virtual → screen points
@@ -64,7 +64,7 @@ namespace WorldAtlas
             finally
             {
                 // Runs in finally so the scaled GUI state is restored even if drawing throws.
-                BHub.EndScaled();
+                HubUI.EndScaled();
             }
             // Pins refresh once per change of the search text, not every frame.
             if (Search != _lastSearch)      // the search field lives here, so react here
@@ -82,14 +82,14 @@ namespace WorldAtlas
         {
             // Styles are rebuilt whenever the hub font changes, because the copies below were
             // built against the previous font.
-            if (_countStyle != null && _countStyle.font == BHub.Font) return;
-            _countStyle = new GUIStyle(BHub.LabelDimStyle) { alignment = TextAnchor.MiddleRight, wordWrap = false, fontSize = 14 };
-            _smallDim = new GUIStyle(BHub.LabelDimStyle) { fontSize = 13, wordWrap = false };
-            _tipTitle = new GUIStyle(BHub.HeaderStyle) { fontSize = 18, wordWrap = false };
-            _row = new GUIStyle(BHub.LabelStyle) { fontSize = 16, fontStyle = FontStyle.Normal, wordWrap = false, richText = true, alignment = TextAnchor.MiddleLeft };
+            if (_countStyle != null && _countStyle.font == HubUI.Font) return;
+            _countStyle = new GUIStyle(HubUI.LabelDimStyle) { alignment = TextAnchor.MiddleRight, wordWrap = false, fontSize = 14 };
+            _smallDim = new GUIStyle(HubUI.LabelDimStyle) { fontSize = 13, wordWrap = false };
+            _tipTitle = new GUIStyle(HubUI.HeaderStyle) { fontSize = 18, wordWrap = false };
+            _row = new GUIStyle(HubUI.LabelStyle) { fontSize = 16, fontStyle = FontStyle.Normal, wordWrap = false, richText = true, alignment = TextAnchor.MiddleLeft };
             _row.normal.textColor = new Color32(240, 230, 205, 255);
             _rowOff = new GUIStyle(_row); _rowOff.normal.textColor = new Color32(165, 152, 128, 255);
-            _cat = new GUIStyle(_row) { fontSize = 17, fontStyle = FontStyle.Bold }; _cat.normal.textColor = BHub.GoldBright;
+            _cat = new GUIStyle(_row) { fontSize = 17, fontStyle = FontStyle.Bold }; _cat.normal.textColor = HubUI.GoldBright;
             _catOff = new GUIStyle(_cat); _catOff.normal.textColor = new Color32(150, 130, 95, 255);
             _countStyle.normal.textColor = new Color32(185, 172, 145, 255); _countStyle.fontStyle = FontStyle.Normal;
             _smallDim.fontStyle = FontStyle.Normal; _smallDim.normal.textColor = new Color32(200, 188, 160, 255);
@@ -111,7 +111,7 @@ namespace WorldAtlas
             SetScreenRect(tab, scale);
             // The collapsed tab has no search box, so focus is cleared.
             _hasFocus = false;
-            if (BHub.Button(tab, L.T("panel_title") + "  ▸")) Plugin.MapPanelCollapsed.Value = false;
+            if (HubUI.Button(tab, L.T("panel_title") + "  ▸")) Plugin.MapPanelCollapsed.Value = false;
         }
 
         private static void DrawPanel(Vector2 screen, float scale)
@@ -127,21 +127,21 @@ namespace WorldAtlas
             GUI.color = new Color(0.07f, 0.065f, 0.06f, 0.93f);
             GUI.DrawTexture(panel, Texture2D.whiteTexture);
             GUI.color = was;
-            GUI.Box(panel, GUIContent.none, BHub.InnerFrameStyle);
+            GUI.Box(panel, GUIContent.none, HubUI.InnerFrameStyle);
 
             Rect inner = new Rect(panel.x + 14, panel.y + 10, panel.width - 28, panel.height - 20);
             float y = inner.y;
 
-            BHub.Header(new Rect(inner.x, y, inner.width - 84, CatH), L.T("panel_title"));
+            HubUI.Header(new Rect(inner.x, y, inner.width - 84, CatH), L.T("panel_title"));
             // Chained with else so that on a frame where a header button is clicked, the rest of
             // the panel is not drawn.
-            if (BHub.Button(new Rect(inner.xMax - 78, y, 36, CatH), "⚙"))
+            if (HubUI.Button(new Rect(inner.xMax - 78, y, 36, CatH), "⚙"))
             {
                 GUIUtility.keyboardControl = 0;     // don't strand a focused search box behind the modal
                 Plugin.CloseVanillaMap();
                 Plugin.OpenSettings();
             }
-            else if (BHub.Button(new Rect(inner.xMax - 36, y, 36, CatH), "◂"))
+            else if (HubUI.Button(new Rect(inner.xMax - 36, y, 36, CatH), "◂"))
             {
                 Plugin.MapPanelCollapsed.Value = true;
                 GUIUtility.keyboardControl = 0;
@@ -154,21 +154,21 @@ namespace WorldAtlas
 
                 Rect searchRect = new Rect(inner.x, y, inner.width, CatH);
                 GUI.SetNextControlName(SearchControl);
-                Search = BHub.TextField(searchRect, Search);
+                Search = HubUI.TextField(searchRect, Search);
                 // Must be read right after the named TextField, in the same frame, to see whether
                 // this field has focus.
                 _hasFocus = GUI.GetNameOfFocusedControl() == SearchControl;
                 // The placeholder is drawn over the field only while it is empty and unfocused.
                 if (string.IsNullOrEmpty(Search) && !_hasFocus)
-                    GUI.Label(new Rect(searchRect.x + 10, searchRect.y, searchRect.width, searchRect.height), L.T("search"), BHub.LabelDimStyle);
+                    GUI.Label(new Rect(searchRect.x + 10, searchRect.y, searchRect.width, searchRect.height), L.T("search"), HubUI.LabelDimStyle);
                 y += CatH + 6;
 
                 float half = (inner.width - 8) * 0.5f;
-                if (BHub.Button(new Rect(inner.x, y, half, 28f), L.T("all"))) SetAll(true);
-                if (BHub.Button(new Rect(inner.x + half + 8, y, half, 28f), L.T("none"))) SetAll(false);
+                if (HubUI.Button(new Rect(inner.x, y, half, 28f), L.T("all"))) SetAll(true);
+                if (HubUI.Button(new Rect(inner.x + half + 8, y, half, 28f), L.T("none"))) SetAll(false);
                 y += 32f;
-                if (BHub.Button(new Rect(inner.x, y, half, RowH), L.T("collapse_all"))) Plugin.SetAllCollapsed(true);
-                if (BHub.Button(new Rect(inner.x + half + 8, y, half, RowH), L.T("expand_all"))) Plugin.SetAllCollapsed(false);
+                if (HubUI.Button(new Rect(inner.x, y, half, RowH), L.T("collapse_all"))) Plugin.SetAllCollapsed(true);
+                if (HubUI.Button(new Rect(inner.x + half + 8, y, half, RowH), L.T("expand_all"))) Plugin.SetAllCollapsed(false);
                 y += RowH + 6f;
 
                 DrawList(new Rect(inner.x, y, inner.width, inner.yMax - y));
@@ -203,7 +203,7 @@ namespace WorldAtlas
 
         private static void ToggleEntry(Rect r, BepInEx.Configuration.ConfigEntry<bool> e, string text)
         {
-            bool val = BHub.Toggle(r, e.Value, text);
+            bool val = HubUI.Toggle(r, e.Value, text);
             // Writes only on an actual change, so the config entry is not set every frame.
             if (val == e.Value) return;
             e.Value = val;
@@ -288,31 +288,31 @@ namespace WorldAtlas
                 bool on = CatOn(cat);
                 bool expanded = searching || !Plugin.IsCollapsed(cat);
 
-                int n = 0;
+                int total = 0;
                 bool allVisible = true;
-                // n totals the instances across the listed types. allVisible fails if any listed
+                // total sums the instances across the listed types. allVisible fails if any listed
                 // type is hidden.
-                foreach (LocType t in cp.Value) { n += t.Count; if (Plugin.IsTypeHidden(t.Key)) allVisible = false; }
+                foreach (LocType t in cp.Value) { total += t.Count; if (Plugin.IsTypeHidden(t.Key)) allVisible = false; }
 
                 Rect cr = new Rect(0, cy, content.width, CatH);
-                BHub.Slot(cr, cr.Contains(mouse), false);
+                HubUI.Slot(cr, cr.Contains(mouse), false);
                 // The category box shows checked only when the category is on and none of its
                 // listed types is hidden.
                 bool catCheck = on && allVisible;
-                bool newCheck = BHub.Toggle(new Rect(cr.x + 6, cr.y, 24, cr.height), catCheck, "");
+                bool newCheck = HubUI.Toggle(new Rect(cr.x + 6, cr.y, 24, cr.height), catCheck, "");
                 if (newCheck != catCheck)
                 {
                     // Checking a category also unhides every type listed under it. Unchecking only
                     // turns off the category.
-                    if (newCheck) { SetCat(cat, true); List<string> a = new List<string>(); foreach (LocType t in cp.Value) a.Add(t.Key); Plugin.SetTypesHidden(a, false); }
+                    if (newCheck) { SetCat(cat, true); List<string> keys = new List<string>(); foreach (LocType t in cp.Value) keys.Add(t.Key); Plugin.SetTypesHidden(keys, false); }
                     else SetCat(cat, false);
                     GamePins.ForceRefresh();
                 }
-                BHub.Dot(new Vector2(cr.x + 40, cr.center.y), 10f, Catalog.CategoryColor(cat));
+                HubUI.Dot(new Vector2(cr.x + 40, cr.center.y), 10f, Catalog.CategoryColor(cat));
                 Rect nameR = new Rect(cr.x + 50, cr.y, cr.width - 50 - 64, cr.height);
                 GUI.Label(nameR, Catalog.CategoryName(cat), on ? _cat : _catOff);
-                GUI.Label(new Rect(cr.xMax - 70, cr.y, 44, cr.height), n.ToString(), _countStyle);
-                GUI.Label(new Rect(cr.xMax - 22, cr.y, 18, cr.height), expanded ? "▾" : "▸", BHub.LabelStyle);
+                GUI.Label(new Rect(cr.xMax - 70, cr.y, 44, cr.height), total.ToString(), _countStyle);
+                GUI.Label(new Rect(cr.xMax - 22, cr.y, 18, cr.height), expanded ? "▾" : "▸", HubUI.LabelStyle);
                 // The whole header is a collapse button, except while searching, when everything
                 // is forced open.
                 if (!searching && GUI.Button(new Rect(nameR.x, cr.y, cr.xMax - nameR.x, cr.height), GUIContent.none, GUIStyle.none))
@@ -323,17 +323,17 @@ namespace WorldAtlas
 
                 foreach (LocType lt in cp.Value)
                 {
-                    Rect rr = new Rect(14, cy, content.width - 14, RowH);
-                    bool on2 = on && !Plugin.IsTypeHidden(lt.Key);
-                    bool nc = BHub.Toggle(new Rect(rr.x, rr.y, 22, rr.height), on2, "");
-                    if (nc != on2)
+                    Rect row = new Rect(14, cy, content.width - 14, RowH);
+                    bool typeOn = on && !Plugin.IsTypeHidden(lt.Key);
+                    bool nowTypeOn = HubUI.Toggle(new Rect(row.x, row.y, 22, row.height), typeOn, "");
+                    if (nowTypeOn != typeOn)
                     {
-                        if (nc)
+                        if (nowTypeOn)
                         {
                             if (!on)                        // the one you just switched on is all that's on
                             {
                                 List<string> keys = new List<string>();
-                                foreach (LocType o in cp.Value) if (o != lt) keys.Add(o.Key);
+                                foreach (LocType other in cp.Value) if (other != lt) keys.Add(other.Key);
                                 // Other types are hidden before the category is switched on, so
                                 // only this type becomes visible.
                                 Plugin.SetTypesHidden(keys, true);
@@ -344,13 +344,13 @@ namespace WorldAtlas
                         else Plugin.SetTypeHidden(lt.Key, true);
                         GamePins.ForceRefresh();
                     }
-                    Rect ico = new Rect(rr.x + 28, rr.y + 3, 20, 20);
+                    Rect ico = new Rect(row.x + 28, row.y + 3, 20, 20);
                     Sprite sp = Icons.Get(lt);
-                    if (sp != null) Icons.Draw(ico, lt); else BHub.Dot(ico.center, 10f, Catalog.CategoryColor(lt.Category));
-                    GUI.Label(new Rect(ico.xMax + 6, rr.y, rr.width - (ico.xMax + 6 - rr.x) - 46, rr.height), lt.Name, on2 ? _row : _rowOff);
+                    if (sp != null) Icons.Draw(ico, lt); else HubUI.Dot(ico.center, 10f, Catalog.CategoryColor(lt.Category));
+                    GUI.Label(new Rect(ico.xMax + 6, row.y, row.width - (ico.xMax + 6 - row.x) - 46, row.height), lt.Name, typeOn ? _row : _rowOff);
                     int found = FoundOf(lt);
                     // Found entries show as a green found/total pair, otherwise just the total.
-                    GUI.Label(new Rect(rr.xMax - 70, rr.y, 66, rr.height), found > 0 ? $"<color=#7CD67C>{found}</color>/{lt.Count}" : lt.Count.ToString(), _countStyle);
+                    GUI.Label(new Rect(row.xMax - 70, row.y, 66, row.height), found > 0 ? $"<color=#7CD67C>{found}</color>/{lt.Count}" : lt.Count.ToString(), _countStyle);
                     cy += RowH;
                 }
             }
@@ -382,12 +382,12 @@ namespace WorldAtlas
             catch { return; }
 
             // Clamped to at least 1 so that zooming far in still leaves a usable radius.
-            float metersPerPixel = Mathf.Max(1f, Vector3.Distance(Flat(w), Flat(w2)));
+            float pickRadius = Mathf.Max(1f, Vector3.Distance(Flat(w), Flat(w2)));
 
             Loc best = null;
             // Squared because candidates are compared by sqrMagnitude. Only pinned locations
             // inside the radius qualify, and the nearest wins.
-            float bestD = metersPerPixel * metersPerPixel;
+            float bestD = pickRadius * pickRadius;
             foreach (KeyValuePair<Minimap.PinData, Loc> kv in GamePins.Pins)
             {
                 float d = (Flat(kv.Value.Pos) - Flat(w)).sqrMagnitude;
@@ -395,12 +395,12 @@ namespace WorldAtlas
             }
             if (best == null) return;
 
-            string dist = $"X: {best.Pos.x:0}   Z: {best.Pos.z:0}";
+            string detail = $"X: {best.Pos.x:0}   Z: {best.Pos.z:0}";
             if (Player.m_localPlayer != null)
-                dist += "   ·   " + L.F("distance", Mathf.RoundToInt(Vector3.Distance(Flat(Player.m_localPlayer.transform.position), Flat(best.Pos))));
+                detail += "   ·   " + L.F("distance", Mathf.RoundToInt(Vector3.Distance(Flat(Player.m_localPlayer.transform.position), Flat(best.Pos))));
 
             float width = Mathf.Max(_tipTitle.CalcSize(new GUIContent(best.Type.Name)).x,
-                _smallDim.CalcSize(new GUIContent(dist)).x) + 28f;
+                _smallDim.CalcSize(new GUIContent(detail)).x) + 28f;
             // The mouse position is flipped to top-left origin and divided into virtual units to
             // match the scaled GUI.
             Vector2 msVirtual = new Vector2(m.x, Screen.height - m.y) / scale;
@@ -411,9 +411,9 @@ namespace WorldAtlas
             if (tip.xMax > scr.x) tip.x = msVirtual.x - 20 - tip.width;
             if (tip.yMax > scr.y) tip.y = msVirtual.y - 16 - tip.height;
 
-            BHub.Slot(tip, false, false);
+            HubUI.Slot(tip, false, false);
             GUI.Label(new Rect(tip.x + 14, tip.y + 5, tip.width - 20, 24), best.Type.Name, _tipTitle);
-            GUI.Label(new Rect(tip.x + 14, tip.y + CatH, tip.width - 20, 20), dist, _smallDim);
+            GUI.Label(new Rect(tip.x + 14, tip.y + CatH, tip.width - 20, 20), detail, _smallDim);
         }
 
         private static Vector3 Flat(Vector3 v) { v.y = 0; return v; }
